@@ -1,0 +1,41 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+[Serializable]
+public class enemySpell : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.GameObject spellEffect;
+    public UnityEngine.Transform startTransform;
+    private bool done;
+    public UnityEngine.Animation enemyAnim;
+    public enemySpell()
+    {
+    }
+    public virtual void Start()
+    {
+    }
+    /// <summary>
+    /// Casts a spell at the player on entry. done blocks a recast only between the spawn and the
+    /// end of the 0.6 s wait.
+    /// </summary>
+    public virtual IEnumerator OnTriggerEnter(UnityEngine.Collider player)
+    {
+        if (player.tag == "Player" && !this.done)
+        {
+            this.enemyAnim.CrossFade("attack1", (float)0);
+            // The wait lines the spawn up with the attack animation. done is still false here, so
+            // a re-entry during it can start a second cast.
+            yield return new UnityEngine.WaitForSeconds(0.25f);
+            UnityEngine.GameObject spell = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.spellEffect, this.startTransform.position, UnityEngine.Quaternion.identity);
+            spell.SetActive(true);
+            this.done = true;
+            yield return new UnityEngine.WaitForSeconds(0.6f);
+            this.enemyAnim.CrossFade("walk", (float)0);
+            this.done = false;
+        }
+    }
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo;
+
+[Serializable]
+public class levelBut : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.GameObject medal1;
+    public UnityEngine.GameObject medal2;
+    public UnityEngine.GameObject medal3;
+    public UnityEngine.GameObject @lock;
+    public UnityEngine.GameObject effect;
+    public int num;
+    public string level;
+    public UnityEngine.GameObject loading;
+    public UnityEngine.AudioSource sfx;
+    public int targetMedal;
+    public levelBut()
+    {
+    }
+    public virtual void Start()
+    {
+        this.sfx = (UnityEngine.AudioSource)UnityEngine.GameObject.Find("buttonSfx1").GetComponent(typeof(UnityEngine.AudioSource));
+        // Medal keys are "m1", "m2" or "m3" followed by the level number, and a stored 1 means
+        // earned.
+        if (UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m1", this.num)) == 1) this.medal1.SetActive(true);
+        if (UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m2", this.num)) == 1) this.medal2.SetActive(true);
+        if (UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m3", this.num)) == 1) this.medal3.SetActive(true);
+        // Levels up to and including "nextlevel" are unlocked. Locked buttons lose their collider
+        // so clicks are ignored.
+        if (UnityEngine.PlayerPrefs.GetInt("nextlevel") >= this.num) this.@lock.SetActive(false);
+        else ((UnityEngine.BoxCollider)this.gameObject.GetComponent(typeof(UnityEngine.BoxCollider))).enabled = false;
+        if (UnityEngine.PlayerPrefs.GetInt("nextlevel") == this.num) this.effect.SetActive(true);
+        int a = 0;
+        // Counts medals over levels 0 to 11. The button is disabled until the total reaches
+        // targetMedal.
+        for (int b = 0; b < 12; b++)
+        {
+            a += UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m1", b));
+            a += UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m2", b));
+            a += UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m3", b));
+        }
+        if (a < this.targetMedal) ((UnityEngine.BoxCollider)this.gameObject.GetComponent(typeof(UnityEngine.BoxCollider))).enabled = false;
+    }
+    /// <summary>
+    /// Tells followPoint to move to the loading view, then waits 1 s so the loading screen and
+    /// sound show before the scene loads.
+    /// </summary>
+    public virtual IEnumerator OnMouseUp()
+    {
+        UnityEngine.GameObject.Find("followPoint").SendMessage("load");
+        this.sfx.Play();
+        this.loading.SetActive(true);
+        yield return new UnityEngine.WaitForSeconds((float)1);
+        UnityEngine.Application.LoadLevel(this.level);
+    }
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+[Serializable]
+public class mapLoading : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.TextMesh textName;
+    public mapLoading()
+    {
+    }
+    public virtual void Start()
+    {
+    }
+    /// <summary>
+    /// Called by name, most likely through SendMessage, to set the loading label.
+    /// </summary>
+    public virtual void getNameText(string name)
+    {
+        this.textName.text = name;
+    }
+    public virtual void Main()
+    {
+    }
+}

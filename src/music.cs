@@ -1,0 +1,55 @@
+using System;
+
+[Serializable]
+public class music : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.AudioSource[] musics;
+    /// <summary>
+    /// isPlaying is static, so it outlives scene loads. A second music object stays silent while a
+    /// track already plays.
+    /// </summary>
+    [NonSerialized]
+    public static bool isPlaying;
+    public music()
+    {
+    }
+    public virtual void Start()
+    {
+        // Keeps this music object across scene loads, so the track does not restart.
+        UnityEngine.Application.DontDestroyOnLoad(this.gameObject.transform);
+        UnityEngine.Application.targetFrameRate = 60;
+        if (!music.isPlaying) this.playMusic();
+    }
+    public virtual void playMusic()
+    {
+        if (!music.isPlaying)
+        {
+            int i = 0;
+            for (; i < this.musics.Length; i++) this.musics[i].Stop();
+            // Picks a random index from 0 to Length − 1. Random.value can return 1.0, which gives
+            // Length and goes out of range. An empty array fails the same way.
+            float a = (float)UnityEngine.Mathf.FloorToInt(UnityEngine.Random.value * this.musics.Length);
+            this.musics[(int)a].Play();
+            music.isPlaying = true;
+        }
+    }
+    /// <summary>
+    /// Unlike playMusic, this always restarts on a new random track, even while one is playing.
+    /// </summary>
+    public virtual void playNewMusic()
+    {
+        int i = 0;
+        for (; i < this.musics.Length; i++) this.musics[i].Stop();
+        float a = (float)UnityEngine.Mathf.FloorToInt(UnityEngine.Random.value * this.musics.Length);
+        this.musics[(int)a].Play();
+        music.isPlaying = true;
+    }
+    public virtual void stopMusic()
+    {
+        for (int i = 0; i < this.musics.Length; i++) this.musics[i].Stop();
+        music.isPlaying = false;
+    }
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+[System.Serializable]
+public class rizeshePol : MonoBehaviour
+{
+	public GameObject effect;
+	public bool doFall;
+	public rizeshePol()
+	{
+	}
+	public virtual void Start()
+	{
+	}
+	public virtual void Update()
+	{
+		if (this.doFall)
+		{
+			float newY = this.transform.localPosition.y - (Time.deltaTime * 20);
+			Vector3 position = this.transform.localPosition;
+			position.y = newY;
+			this.transform.localPosition = position;
+		}
+	}
+	/// <summary>
+	/// Runs as a coroutine and reacts only to colliders tagged Player.
+	/// </summary>
+	public virtual IEnumerator OnTriggerEnter(Collider player)
+	{{
+		if (player.tag == "Player")
+		{
+			this.effect.SetActive(true);
+			if ((AudioSource)this.GetComponent(typeof(AudioSource)))
+			{
+				((AudioSource)this.GetComponent(typeof(AudioSource))).Play();
+			}
+			// After 0.7 s the piece starts falling at 20 units per second.
+			yield return new WaitForSeconds(0.7f);
+			this.doFall = true;
+			// Removal comes 0.7 s after falling starts, about 14 units lower.
+			UnityEngine.Object.Destroy(this.gameObject, 0.7f);
+		}
+	}}
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,73 @@
+using UnityEngine;
+[System.Serializable]
+public class thirdP : MonoBehaviour
+{
+	private int c;
+	private int dir;
+	public float dist;
+	/// <summary>
+	/// Lane index stays in -1..1; left and right refuse to step past either end.
+	/// </summary>
+	public int pos;
+	public thirdP()
+	{
+		this.dist = 0.15f;
+	}
+	public virtual void left()
+	{
+		if (this.pos != -1)
+		{
+			this.dir = 1;
+			// 13 frames × 0.15 moves one lane, 1.95 units on z, counted per frame.
+			this.c = 13;
+			this.pos--;
+		}
+	}
+	public virtual void right()
+	{
+		if (this.pos != 1)
+		{
+			this.dir = 2;
+			this.c = 13;
+			this.pos++;
+		}
+	}
+	public virtual void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.LeftArrow))
+		{
+			this.left();
+		}
+		if (Input.GetKeyDown(KeyCode.RightArrow))
+		{
+			this.right();
+		}
+		if ((this.dir == 1) && (this.c > 0))
+		{
+			float leftZ = this.transform.localPosition.z + this.dist;
+			Vector3 leftPosition = this.transform.localPosition;
+			leftPosition.z = leftZ;
+			this.transform.localPosition = leftPosition;
+			this.c--;
+		}
+		if ((this.dir == 2) && (this.c > 0))
+		{
+			float rightZ = this.transform.localPosition.z - this.dist;
+			Vector3 rightPosition = this.transform.localPosition;
+			rightPosition.z = rightZ;
+			this.transform.localPosition = rightPosition;
+			this.c--;
+		}
+		// In the centre lane, z snaps to -0.769 once movement stops.
+		if ((this.pos == 0) && (this.c == 0))
+		{
+			float centerZ = -0.769f;
+			Vector3 centerPosition = this.transform.localPosition;
+			centerPosition.z = centerZ;
+			this.transform.localPosition = centerPosition;
+		}
+	}
+	public virtual void Main()
+	{
+	}
+}
