@@ -66,8 +66,37 @@ public class chapter : MonoBehaviour
 			else doZoomOut = false;
 		}
 	}
+	/// <summary>
+	/// The chapter button's handler: zooms this chapter in, hides the other chapters and back1, and
+	/// fades in this chapter's levels the way StartButton.c fades in the chapters.
+	/// </summary>
+	public void openChapter ()
+	{
+		doZoom = true;
+
+		otherButton1.SetActive(false);
+		otherButton2.SetActive(false);
+		otherButton3.SetActive(false);
+		otherButton4.SetActive(false);
+		back1button.SetActive(false);
+		back2button.SetActive(true);
+		thisChapter.SetActive(true);
+
+		int count = thisChapter.transform.childCount;
+
+	    for(int i = 0; i < count; i++)
+	    {
+	    		thisChapter.transform.GetChild(i).SendMessage("fadeIn", SendMessageOptions.DontRequireReceiver);
+	    }
+	}
 	public void returnToStartPos ()
 	{
 		doZoomOut = true;
+
+		otherButton1.SetActive(true);
+		otherButton2.SetActive(true);
+		otherButton3.SetActive(true);
+		otherButton4.SetActive(true);
+		back1button.SetActive(true);
 	}
 }

@@ -27,6 +27,10 @@ public class endMenuBijan : MonoBehaviour {
 		
 		num = PlayerPrefs.GetInt ("currentLevel");
 		
+		// Finishing this level opens the next one on the map, unless a later one is open already.
+		if(PlayerPrefs.GetInt ("nextlevel") < num + 1)
+			PlayerPrefs.SetInt ("nextlevel" , num + 1);
+		
 		
 		
 		StartCoroutine(getMedal());

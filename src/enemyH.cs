@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Boo;
-using UnityScript;
 
 /// <summary>
 /// Enemy that patrols along its parent's local x and y, takes hits while the player can kill, kills

@@ -11,7 +11,7 @@ public class goThird : UnityEngine.MonoBehaviour
     private bool done;
     public UnityEngine.GameObject cam1;
     public UnityEngine.GameObject cam2;
-    public camRotate cam2Rotate;
+    public mCamRot cam2Rotate;
     public goThird()
     {
     }

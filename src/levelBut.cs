@@ -53,6 +53,8 @@ public class levelBut : UnityEngine.MonoBehaviour
         this.sfx.Play();
         this.loading.SetActive(true);
         yield return new UnityEngine.WaitForSeconds((float)1);
+        // manager, SidescrollControl and the end menu read the chosen level from "currentLevel".
+        UnityEngine.PlayerPrefs.SetInt("currentLevel", this.num);
         UnityEngine.Application.LoadLevel(this.level);
     }
     public virtual void Main()

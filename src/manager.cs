@@ -128,7 +128,7 @@ public class manager : MonoBehaviour {
 	/// Called by name through SendMessage, so renaming it breaks the caller without a compile
 	/// error.
 	/// </summary>
-	void killed () {
+	public void killed () {
 		
 		kills++;
 		killsText.text = string.Empty + kills + " / " + totalKills;
