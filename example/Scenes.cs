@@ -26,13 +26,13 @@ public static class Scenes
 
 	public static T Add<T>(string name, GameObject parent = null) where T : Component => Obj(name, parent).AddComponent<T>();
 
-	static GameObject At(GameObject o, float x, float y = 0)
+	public static GameObject At(GameObject o, float x, float y = 0)
 	{
 		o.transform.position = new Vector3(x, y, 0);
 		return o;
 	}
 
-	static GameObject Camera(string name, bool active = true)
+	public static GameObject Camera(string name, bool active = true)
 	{
 		GameObject cam = Obj(name, null, active);
 		cam.tag = "MainCamera";
@@ -41,7 +41,7 @@ public static class Scenes
 		return cam;
 	}
 
-	static GameObject Button(string name, float x, GameObject parent = null)
+	public static GameObject Button(string name, float x, GameObject parent = null)
 	{
 		GameObject o = At(Obj(name, parent), x);
 		o.AddComponent<BoxCollider>();
@@ -149,8 +149,8 @@ public static class Scenes
 		control.deathTriggerCollider = box;
 		control.swordTrail = Obj("swordTrail", player, false);
 		control.swordTransform = player.transform;
-		control.spellEffectR = Obj("spellR", null, false);
-		control.spellEffectL = Obj("spellL", null, false);
+		control.spellEffectR = Obj("spellR");
+		control.spellEffectL = Obj("spellL");
 		control.enabled = false;
 		death.camSmooth = follow;
 		death.blood = Obj("blood", null, false);

@@ -1,0 +1,285 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Scenes;
+
+public class MenuTests : Game
+{
+	static string Scene => names[Application.loadedLevel];
+
+	static void Load(string scene)
+	{
+		Host.Load(scene);
+		Host.Frames();
+	}
+
+	[Fact]
+	public void Job01_BootLoadsTheMainMenu()
+	{
+		Load("start");
+		Assert.Equal("main", Scene);
+	}
+
+	[Fact]
+	public void Job02_MainMenuPlayPlaysTheSoundAndLoadsTheMap()
+	{
+		Load("main");
+		Find("mainMenu").SendMessage("StartButton");
+		Assert.True(Get<AudioSource>("buttonSfx1").isPlaying);
+		Host.Frames();
+		Assert.Equal("map", Scene);
+	}
+
+	[Fact]
+	public void Job03_CreditsShowAfterHalfASecondAndReturnHidesThem()
+	{
+		Load("main");
+		Animator cam = Get<Animator>("Main Camera");
+		Host.Click(5, 0);
+		Assert.True(cam.IsPlaying("camCredit"));
+		Assert.Null(Find("creditText"));
+		Host.Seconds(0.5f);
+		Assert.NotNull(Find("creditText"));
+		Assert.True(Get<Animator>("famil").IsPlaying("familCredit"));
+		Host.Click(-5, 0);
+		Assert.True(cam.IsPlaying("camReturn"));
+		Host.Seconds(0.1f);
+		Assert.Null(Find("creditText"));
+		Assert.Null(Find("creditReturn"));
+		Assert.True(Get<Animator>("famil").IsPlaying("start"));
+	}
+
+	[Fact]
+	public void Job04_EscapeSilencesTheFamilyPlaysOneExitSoundAndQuitsThreeSecondsLater()
+	{
+		Load("main");
+		exit quit = Get<exit>("exit");
+		quit.familAudio2.Play();
+		Host.Press(KeyCode.Escape);
+		Assert.DoesNotContain("Quit", Printed(() => Host.Frames()));
+		Assert.False(quit.familAudio2.isPlaying);
+		Assert.Single(new[] { quit.exitAudio1, quit.exitAudio2, quit.exitAudio3 }, a => a.isPlaying);
+		Assert.Contains("[Application] Quit", Printed(() => Host.Seconds(3)));
+	}
+
+	[Fact]
+	public void Job05_LinkOpensOnlyWhenTheClickLandsOnItsOwnCollider()
+	{
+		Camera("cam");
+		URLOpener link = Button("link", 3).AddComponent<URLOpener>();
+		link.url = "https://example.org/page";
+		GameObject cover = Button("cover", 3);
+		cover.transform.position = new Vector3(3, 0, -5);
+		Assert.DoesNotContain("OpenURL", Printed(() => Host.Click(3, 0)));
+		cover.SetActive(false);
+		Assert.Contains("OpenURL https://example.org/page", Printed(() => Host.Click(3, 0)));
+	}
+
+	[Fact]
+	public void Job06_MusicPlaysOneTrackAndOutlivesTheLoads()
+	{
+		Load("main");
+		music m = Get<music>("+SFX");
+		AudioSource track = Assert.Single(m.musics, a => a.isPlaying);
+		Find("mainMenu").SendMessage("StartButton");
+		Host.Frames(2);
+		Assert.Equal("map", Scene);
+		Assert.Same(m, Get<music>("+SFX"));
+		Assert.True(track.isPlaying);
+		music second = Music();
+		second.name = "second";
+		Host.Frames();
+		Assert.DoesNotContain(second.musics, a => a.isPlaying);
+		m.stopMusic();
+		Assert.False(music.isPlaying);
+		m.playNewMusic();
+		Assert.Single(m.musics, a => a.isPlaying);
+		Add<stopMusic>("stopper");
+		Host.Frames();
+		Assert.DoesNotContain(m.musics, a => a.isPlaying);
+		audioRandom radio = Add<audioRandom>("radio");
+		radio.music1 = Add<AudioSource>("one");
+		radio.music2 = Add<AudioSource>("two");
+		Host.Frames();
+		Assert.True(radio.music1.isPlaying ^ radio.music2.isPlaying);
+	}
+
+	[Fact]
+	public void Job07_MenuEffectsTurnZoomFadeAndGrow()
+	{
+		Transform turning = Add<mCamRot>("rot").transform;
+		Add<sky>("sky");
+		UiCamZoom zoom = Add<UiCamZoom>("zoom");
+		menuOpen open = Add<menuOpen>("menu");
+		open.rect = open.gameObject.AddComponent<RectTransform>();
+		uiFades ui = Add<uiFades>("ui");
+		Image image = ui.gameObject.AddComponent<Image>();
+		image.color = new Color(1, 1, 1, 0);
+		ui.content = Obj("content", null, false);
+		SpriteRenderer sprite = Add<SpriteRenderer>("sprite");
+		sprite.gameObject.AddComponent<spriteFades>();
+		starAnim star = Add<starAnim>("star");
+		star.rect = star.gameObject.AddComponent<RectTransform>();
+		star.image = star.gameObject.AddComponent<Image>();
+		achEnable ach = Add<achEnable>("ach");
+		ach.targetLocalScaleX = 2;
+		Image pause = Add<Image>("pauseStar");
+		pause.gameObject.AddComponent<pauseStar>();
+		Host.Frames();
+		Assert.Equal(0.05f, open.rect.localScale.x, 3);
+		Assert.Equal(5.9f, star.rect.localScale.x, 3);
+		zoom.zoomIn(1);
+		ui.fadeIn();
+		sprite.SendMessage("fadeOut");
+		Host.Seconds(1.5f);
+		Assert.NotEqual(Quaternion.identity.w, turning.rotation.w);
+		Assert.Equal(0.02f * 91, RenderSettings.skybox.GetFloat("_Rotation"), 2);
+		Assert.InRange(zoom.transform.localPosition.z, 1, 1.17f);
+		Assert.InRange(open.rect.localScale.x, 1, 1.05f);
+		Assert.True(ui.content.activeSelf);
+		Assert.True(sprite.color.a <= 0);
+		Assert.InRange(star.rect.localScale.x, 0.9f, 1);
+		Assert.Equal(0.91f, star.image.color.a, 2);
+		zoom.zoomOut(0);
+		ui.fadeOut();
+		Assert.False(ui.content.activeSelf);
+		Host.Seconds(1);
+		Assert.InRange(zoom.transform.localPosition.z, -0.17f, 0);
+		Assert.False(ach.enabled);
+		Assert.InRange(ach.transform.localScale.x, 2, 2.02f);
+		pause.color = new Color(1, 1, 1, 0.2f);
+		pause.gameObject.SetActive(false);
+		pause.gameObject.SetActive(true);
+		Assert.Equal(1, pause.color.a);
+	}
+
+	static GameObject Fader(string name, GameObject parent = null)
+	{
+		GameObject o = Obj(name, parent);
+		o.AddComponent<Image>().color = new Color(1, 1, 1, 0.5f);
+		o.AddComponent<uiFades>();
+		return o;
+	}
+
+	[Fact]
+	public void Job08_ChapterMenuShowsTheChaptersAChaptersLevelsAndGoesBack()
+	{
+		Fader("logo");
+		GameObject chapters = Fader("Chapters");
+		RectTransform strip = chapters.AddComponent<RectTransform>();
+		GameObject[] buttons = Enumerable.Range(1, 5).Select(i => Fader("chapter" + i, chapters)).ToArray();
+		GameObject[] levels = Enumerable.Range(1, 3).Select(i => Obj("Levels" + i)).ToArray();
+		foreach (GameObject panel in levels) Fader("level", panel);
+		StartButton begin = Fader("begin").AddComponent<StartButton>();
+		back1Button back1 = Add<back1Button>("back1");
+		back2Button back2 = Add<back2Button>("back2");
+		begin.chaptersButtons = back1.chaptersButtons = chapters;
+		begin.backButton1 = back1.gameObject;
+		back1.startButton = begin.gameObject;
+		back2.back1button = back1.gameObject;
+		(back2.levelButtons, back2.levelButtons2, back2.levelButtons3) = (levels[0], levels[1], levels[2]);
+		chapter first = buttons[0].AddComponent<chapter>();
+		first.rect = buttons[0].AddComponent<RectTransform>();
+		first.rect.sizeDelta = new Vector2(500, 250);
+		first.chaptersRect = strip;
+		first.centerPosX = 400;
+		first.thisChapter = levels[0];
+		(first.otherButton1, first.otherButton2, first.otherButton3, first.otherButton4) = (buttons[1], buttons[2], buttons[3], buttons[4]);
+		(first.back1button, first.back2button) = (back1.gameObject, back2.gameObject);
+		Host.Frames();
+		Assert.False(chapters.activeSelf || levels.Any(l => l.activeSelf));
+
+		begin.startButton();
+		Assert.True(chapters.activeSelf && back1.gameObject.activeSelf);
+		Assert.False(begin.gameObject.activeSelf);
+		Host.Frames(5);
+		Assert.True(buttons[4].GetComponent<Image>().color.a > 0.5f);
+		Assert.True(Get<Image>("logo").color.a < 0.5f);
+
+		first.openChapter();
+		Assert.True(levels[0].activeSelf && back2.gameObject.activeSelf);
+		Assert.False(buttons[1].activeSelf || buttons[4].activeSelf || back1.gameObject.activeSelf);
+		Host.Seconds(1);
+		Assert.True(levels[0].transform.GetChild(0).GetComponent<Image>().color.a > 0.5f);
+		Assert.True(first.rect.sizeDelta.y >= 625 && strip.anchoredPosition.x > 350);
+
+		first.returnToStartPos();
+		Assert.True(buttons[1].activeSelf && buttons[4].activeSelf && back1.gameObject.activeSelf);
+		Host.Seconds(1);
+		Assert.True(first.rect.sizeDelta.y <= 250 && strip.anchoredPosition.x < 50);
+
+		back2.back2();
+		Host.Seconds(0.25f);
+		Assert.True(back2.gameObject.activeSelf);
+		Host.Seconds(0.05f);
+		Assert.True(levels[0].transform.GetChild(0).GetComponent<Image>().color.a < 0.5f);
+		Assert.False(back2.gameObject.activeSelf);
+
+		back1.gameObject.SetActive(true);
+		chapters.SetActive(true);
+		back1.back1();
+		Assert.True(begin.gameObject.activeSelf);
+		Host.Seconds(0.3f);
+		Assert.False(chapters.activeSelf || back1.gameObject.activeSelf);
+		Assert.True(Get<Image>("logo").color.a > 0.5f);
+	}
+
+	[Fact]
+	public void Job09_MapStartsAtTheNextLevelAndStepsWithinZeroToEleven()
+	{
+		PlayerPrefs.SetInt("nextlevel", 3);
+		Load("map");
+		mapFollow map = Get<mapFollow>("followPoint");
+		Assert.Equal(6, map.transform.position.x);
+		for (int i = 0; i < 10; i++) map.goNext();
+		Assert.Equal(11, map.current);
+		Assert.Equal(22, map.transform.position.x);
+		for (int i = 0; i < 13; i++) map.goPrev();
+		Assert.Equal(0, map.current);
+		map.load();
+		Assert.Equal(60, map.transform.position.y);
+		mapLoading loading = Get<levelBut>("level0").loading.GetComponent<mapLoading>();
+		loading.getNameText("Level 1");
+		Assert.Equal("Level 1", loading.textName.text);
+		map.gotoMain();
+		Host.Frames();
+		Assert.Equal("main", Scene);
+	}
+
+	[Fact]
+	public void Job10_LevelButtonsShowMedalsUnlockAndLoadTheChosenLevel()
+	{
+		PlayerPrefs.SetInt("nextlevel", 5);
+		PlayerPrefs.SetInt("m10", 1);
+		PlayerPrefs.SetInt("m32", 1);
+		Host.Load("map");
+		levelBut[] buttons = Enumerable.Range(0, 13).Select(i => Get<levelBut>("level" + i)).ToArray();
+		buttons[4].targetMedal = 3;
+		Host.Frames();
+		Assert.True(buttons[0].medal1.activeSelf);
+		Assert.False(buttons[0].medal2.activeSelf || buttons[2].medal1.activeSelf);
+		Assert.True(buttons[2].medal3.activeSelf);
+		Assert.False(buttons[5].@lock.activeSelf);
+		Assert.True(buttons[5].effect.activeSelf && buttons[6].@lock.activeSelf);
+		Assert.False(buttons[6].GetComponent<BoxCollider>().enabled || buttons[4].GetComponent<BoxCollider>().enabled);
+		Host.Click(12, 0);
+		Host.Click(8, 0);
+		Assert.Null(Find("loading"));
+
+		Host.Click(10, 0);
+		Assert.Equal(-52, Get<mapFollow>("followPoint").transform.position.x);
+		Assert.True(buttons[5].sfx.isPlaying);
+		Assert.NotNull(Find("loading"));
+		Host.Seconds(1);
+		Assert.Equal(5, PlayerPrefs.GetInt("currentLevel"));
+		Assert.Equal("level", Scene);
+		Host.Frames();
+		manager m = Get<manager>("manager");
+		Assert.True(m.levels[5].activeSelf);
+		Assert.Single(m.levels, l => l.activeSelf);
+		Add<uiLevelLoader>("loader").loadLevel("map");
+		Host.Frames();
+		Assert.Equal("map", Scene);
+	}
+}
