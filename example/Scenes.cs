@@ -32,7 +32,7 @@ public static class Scenes
 		return o;
 	}
 
-	public static GameObject Camera(string name, bool active = true)
+	public static GameObject MainCamera(string name, bool active = true)
 	{
 		GameObject cam = Obj(name, null, active);
 		cam.tag = "MainCamera";
@@ -60,7 +60,7 @@ public static class Scenes
 		Add<AudioSource>("buttonSfx1");
 		Add<main>("mainMenu");
 		if (!GameObject.Find("+SFX")) Music();
-		GameObject cam = Camera("Main Camera");
+		GameObject cam = MainCamera("Main Camera");
 		cam.AddComponent<mCamRot>();
 		cam.AddComponent<sky>();
 		Animator camAnim = cam.AddComponent<Animator>();
@@ -88,7 +88,7 @@ public static class Scenes
 	// Level buttons 0 to 12 stand 2 apart on x; a click at (2 x num, 0) lands on button num.
 	static void Map()
 	{
-		Camera("Main Camera");
+		MainCamera("Main Camera");
 		Add<AudioSource>("buttonSfx1");
 		mapFollow follow = Add<mapFollow>("followPoint");
 		follow.poses = Enumerable.Range(0, 13).Select(i => new Vector3(i * 2, 0, -5)).ToArray();
@@ -130,9 +130,9 @@ public static class Scenes
 		Add<unityAds>("unityAds");
 		Add<soomla>("soomla");
 
-		GameObject cam = Camera("Main Camera");
+		GameObject cam = MainCamera("Main Camera");
 		SmoothFollow2D follow = cam.AddComponent<SmoothFollow2D>();
-		GameObject camEndless = Camera("camEndless", false);
+		GameObject camEndless = MainCamera("camEndless", false);
 
 		GameObject player = Obj("Player");
 		player.tag = "Player";

@@ -66,7 +66,7 @@ public class MenuTests : Game
 	[Fact]
 	public void Job05_LinkOpensOnlyWhenTheClickLandsOnItsOwnCollider()
 	{
-		Camera("cam");
+		MainCamera("cam");
 		URLOpener link = Button("link", 3).AddComponent<URLOpener>();
 		link.url = "https://example.org/page";
 		GameObject cover = Button("cover", 3);
