@@ -23,6 +23,7 @@ namespace UnityEngine
 			SceneManager.loaded = SceneManager.pending = -1;
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;
+			Application.targetFrameRate = 0;
 			Physics.gravity = new Vector3(0, -9.81f, 0);
 			PlayerPrefs.DeleteAll();
 			RenderSettings.skybox = new Material();

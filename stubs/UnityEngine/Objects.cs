@@ -63,8 +63,8 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type);
 			if (!(c is RectTransform rect)) return Attach(c);
 			// A RectTransform takes the place of the plain Transform, as in Unity.
-			rect.localPosition = transform.localPosition;
 			rect.parent = transform.parent;
+			rect.localPosition = transform.localPosition;
 			components[0] = c;
 			c.gameObject = this;
 			transform.parent = null;
