@@ -6,8 +6,6 @@ using static Scenes;
 
 public class ChapterTests : Game
 {
-	static Collider Body => Find("Player").GetComponent<BoxCollider>();
-
 	[Fact]
 	public void Job27_HudStartsPausesResumesRetriesLeavesAndEnds()
 	{

@@ -19,6 +19,7 @@ public abstract class Game
 
 	protected static GameObject Find(string name) => GameObject.Find(name);
 	protected static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+	protected static Collider Body => GameObject.Find("Player").GetComponent<BoxCollider>();
 
 	// The example's level scene, with the player started by a tap.
 	protected static SidescrollControl Level(int level = 0, int sex = 0, bool tap = true)

@@ -5,8 +5,6 @@ using static Scenes;
 
 public class WorldTests : Game
 {
-	static Collider Body => Find("Player").GetComponent<BoxCollider>();
-
 	static enemyH Zombie(int life)
 	{
 		foreach (string s in new[] { "zombieHit", "zombieDie", "zombieKill" }) Add<AudioSource>(s);

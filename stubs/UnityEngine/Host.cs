@@ -115,7 +115,6 @@ namespace UnityEngine
 			{
 				destroys.Remove(d);
 				if (!d.target.destroyed) d.target.DestroyNow();
-				if (d.target is MonoBehaviour b) StopCoroutines(b);
 			}
 			if (SceneManager.pending >= 0) SceneManager.Load(SceneManager.pending);
 		}

@@ -201,6 +201,12 @@ namespace UnityEngine
 			return true;
 		}
 
+		internal override void DestroyNow()
+		{
+			base.DestroyNow();
+			Engine.StopCoroutines(this);
+		}
+
 		internal override Component Clone()
 		{
 			MonoBehaviour copy = (MonoBehaviour)base.Clone();
