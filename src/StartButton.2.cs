@@ -29,8 +29,7 @@ public class StartButton : MonoBehaviour
 		c();
 	}
 	/// <summary>
-	/// Shows the chapters and fades each child in, then hides this button. back2Button also calls
-	/// it through SendMessage.
+	/// Shows the chapters and fades each child in, then hides this button.
 	/// </summary>
 	public void c ()
 	{

@@ -45,9 +45,6 @@ public class back2Button : MonoBehaviour
 	    // Same 0.3 s wait as back1Button to let the fades play first.
 	    yield return new WaitForSeconds(0.3f);
 
-	    // Calls the chapter list method c on back1button, which holds the chapter list handlers.
-	    back1button.SendMessage("c");
-	
 		this.gameObject.SetActive(false);
 	}
 

@@ -73,6 +73,7 @@ public class chapter : MonoBehaviour
 	public void openChapter ()
 	{
 		doZoom = true;
+		doZoomOut = false;
 
 		otherButton1.SetActive(false);
 		otherButton2.SetActive(false);
@@ -92,6 +93,7 @@ public class chapter : MonoBehaviour
 	public void returnToStartPos ()
 	{
 		doZoomOut = true;
+		doZoom = false;
 
 		otherButton1.SetActive(true);
 		otherButton2.SetActive(true);

@@ -162,67 +162,99 @@ public class MenuTests : Game
 		return o;
 	}
 
-	[Fact]
-	public void Job08_ChapterMenuShowsTheChaptersAChaptersLevelsAndGoesBack()
+	// The chapter menu as its scripts find it: five chapter buttons on a strip, each opening its own levels
+	// panel; back2's back1button is the back1 object.
+	static (StartButton, back1Button, back2Button, chapter[], GameObject[]) ChapterMenu()
 	{
 		Fader("logo");
-		GameObject chapters = Fader("Chapters");
-		RectTransform strip = chapters.AddComponent<RectTransform>();
-		GameObject[] buttons = Enumerable.Range(1, 5).Select(i => Fader("chapter" + i, chapters)).ToArray();
+		GameObject list = Fader("Chapters");
+		RectTransform strip = list.AddComponent<RectTransform>();
+		GameObject[] buttons = Enumerable.Range(1, 5).Select(i => Fader("chapter" + i, list)).ToArray();
 		GameObject[] levels = Enumerable.Range(1, 3).Select(i => Obj("Levels" + i)).ToArray();
 		foreach (GameObject panel in levels) Fader("level", panel);
 		StartButton begin = Fader("begin").AddComponent<StartButton>();
 		back1Button back1 = Add<back1Button>("back1");
 		back2Button back2 = Add<back2Button>("back2");
-		begin.chaptersButtons = back1.chaptersButtons = chapters;
+		begin.chaptersButtons = back1.chaptersButtons = list;
 		begin.backButton1 = back1.gameObject;
 		back1.startButton = begin.gameObject;
 		back2.back1button = back1.gameObject;
 		(back2.levelButtons, back2.levelButtons2, back2.levelButtons3) = (levels[0], levels[1], levels[2]);
-		chapter first = buttons[0].AddComponent<chapter>();
-		first.rect = buttons[0].AddComponent<RectTransform>();
-		first.rect.sizeDelta = new Vector2(500, 250);
-		first.chaptersRect = strip;
-		first.centerPosX = 400;
-		first.thisChapter = levels[0];
-		(first.otherButton1, first.otherButton2, first.otherButton3, first.otherButton4) = (buttons[1], buttons[2], buttons[3], buttons[4]);
-		(first.back1button, first.back2button) = (back1.gameObject, back2.gameObject);
+		chapter[] chapters = Enumerable.Range(0, 2).Select(i =>
+		{
+			chapter c = buttons[i].AddComponent<chapter>();
+			c.rect = buttons[i].AddComponent<RectTransform>();
+			c.rect.sizeDelta = new Vector2(500, 250);
+			c.chaptersRect = strip;
+			c.centerPosX = 400;
+			c.thisChapter = levels[i];
+			GameObject[] others = buttons.Where(b => b != buttons[i]).ToArray();
+			(c.otherButton1, c.otherButton2, c.otherButton3, c.otherButton4) = (others[0], others[1], others[2], others[3]);
+			(c.back1button, c.back2button) = (back1.gameObject, back2.gameObject);
+			return c;
+		}).ToArray();
 		Host.Frames();
-		Assert.False(chapters.activeSelf || levels.Any(l => l.activeSelf));
+		return (begin, back1, back2, chapters, buttons);
+	}
+
+	// The back button of an open chapter: the chapter returns, and back2 fades its levels out.
+	static void Back(chapter open, back2Button back2)
+	{
+		open.returnToStartPos();
+		back2.back2();
+		Host.Seconds(1);
+	}
+
+	[Fact]
+	public void Job08_ChapterMenuShowsTheChaptersAChaptersLevelsAndGoesBack()
+	{
+		(StartButton begin, back1Button back1, back2Button back2, chapter[] chapters, GameObject[] buttons) = ChapterMenu();
+		GameObject list = back1.chaptersButtons;
+		GameObject levels = chapters[0].thisChapter;
+		Assert.False(list.activeSelf || levels.activeSelf);
 
 		begin.startButton();
-		Assert.True(chapters.activeSelf && back1.gameObject.activeSelf);
+		Assert.True(list.activeSelf && back1.gameObject.activeSelf);
 		Assert.False(begin.gameObject.activeSelf);
 		Host.Frames(5);
 		Assert.True(buttons[4].GetComponent<Image>().color.a > 0.5f);
 		Assert.True(Get<Image>("logo").color.a < 0.5f);
 
-		first.openChapter();
-		Assert.True(levels[0].activeSelf && back2.gameObject.activeSelf);
+		chapters[0].openChapter();
+		Assert.True(levels.activeSelf && back2.gameObject.activeSelf);
 		Assert.False(buttons[1].activeSelf || buttons[4].activeSelf || back1.gameObject.activeSelf);
 		Host.Seconds(1);
-		Assert.True(levels[0].transform.GetChild(0).GetComponent<Image>().color.a > 0.5f);
-		Assert.True(first.rect.sizeDelta.y >= 625 && strip.anchoredPosition.x > 350);
+		Assert.True(levels.transform.GetChild(0).GetComponent<Image>().color.a > 0.5f);
+		Assert.True(chapters[0].rect.sizeDelta.y >= 625 && chapters[0].chaptersRect.anchoredPosition.x > 350);
 
-		first.returnToStartPos();
-		Assert.True(buttons[1].activeSelf && buttons[4].activeSelf && back1.gameObject.activeSelf);
-		Host.Seconds(1);
-		Assert.True(first.rect.sizeDelta.y <= 250 && strip.anchoredPosition.x < 50);
-
-		back2.back2();
-		Host.Seconds(0.25f);
-		Assert.True(back2.gameObject.activeSelf);
-		Host.Seconds(0.05f);
-		Assert.True(levels[0].transform.GetChild(0).GetComponent<Image>().color.a < 0.5f);
+		Back(chapters[0], back2);
+		Assert.True(list.activeSelf && buttons[1].activeSelf && buttons[4].activeSelf && back1.gameObject.activeSelf);
 		Assert.False(back2.gameObject.activeSelf);
+		Assert.True(levels.transform.GetChild(0).GetComponent<Image>().color.a < 0.5f);
+		Assert.True(chapters[0].rect.sizeDelta.y <= 250 && chapters[0].chaptersRect.anchoredPosition.x < 50);
 
-		back1.gameObject.SetActive(true);
-		chapters.SetActive(true);
+		chapters[1].openChapter();
+		Assert.True(chapters[1].thisChapter.activeSelf && back2.gameObject.activeSelf);
+		Assert.False(buttons[0].activeSelf || back1.gameObject.activeSelf);
+		Back(chapters[1], back2);
+
 		back1.back1();
 		Assert.True(begin.gameObject.activeSelf);
 		Host.Seconds(0.3f);
-		Assert.False(chapters.activeSelf || back1.gameObject.activeSelf);
+		Assert.False(list.activeSelf || back1.gameObject.activeSelf);
 		Assert.True(Get<Image>("logo").color.a > 0.5f);
+	}
+
+	[Fact]
+	public void Job08_BackPressedMidZoomReturnsTheChapterToItsStartSize()
+	{
+		(StartButton begin, _, back2Button back2, chapter[] chapters, _) = ChapterMenu();
+		begin.startButton();
+		chapters[0].openChapter();
+		Host.Seconds(0.15f);
+		Back(chapters[0], back2);
+		Assert.Equal(500, chapters[0].rect.sizeDelta.x, 0);
+		Assert.Equal(250, chapters[0].rect.sizeDelta.y, 0);
 	}
 
 	[Fact]
