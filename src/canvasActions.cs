@@ -34,7 +34,7 @@ public class canvasActions : MonoBehaviour {
 
 	void Start () {
 		
-		coinText.text = string.Empty + PlayerPrefs.GetInt ("myStars"); 
+		coinText.text = string.Empty + PlayerPrefs.GetInt ("coins"); 
 		sfxGetCoin = (AudioSource)GameObject.Find("sfxCoin").GetComponent(typeof(AudioSource));
 
 	}
@@ -100,7 +100,7 @@ public class canvasActions : MonoBehaviour {
 		Application.OpenURL("https://cafebazaar.ir/app/ir.examplestudio.Aladdin/?l=fa");
 		PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt("coins")+50);
 		PlayerPrefs.SetInt ("ala" , 1);
-		coinText.text = string.Empty + PlayerPrefs.GetInt ("myStars"); 
+		coinText.text = string.Empty + PlayerPrefs.GetInt ("coins"); 
 		ala.SetActive(false);
 		alaSpell.SetActive(false);
 		sfxGetCoin.Play();
@@ -114,7 +114,7 @@ public class canvasActions : MonoBehaviour {
 		Application.OpenURL("bazaar://details?id=com.examplestudio.epicsword");
 		PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt("coins")+100);
 		PlayerPrefs.SetInt ("rate" , 1);
-		coinText.text = string.Empty + PlayerPrefs.GetInt ("myStars"); 
+		coinText.text = string.Empty + PlayerPrefs.GetInt ("coins"); 
 		rate.SetActive(false);
 		rateSpell.SetActive(false);
 		sfxGetCoin.Play();
@@ -125,7 +125,7 @@ public class canvasActions : MonoBehaviour {
 		Application.OpenURL("http://m.facebook.com/examplestudio");
 		PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt("coins")+100);
 		PlayerPrefs.SetInt ("fb" , 1);
-		coinText.text = string.Empty + PlayerPrefs.GetInt ("myStars"); 
+		coinText.text = string.Empty + PlayerPrefs.GetInt ("coins"); 
 		fb.SetActive(false);
 		fbSpell.SetActive(false);
 		sfxGetCoin.Play();
@@ -141,7 +141,7 @@ public class canvasActions : MonoBehaviour {
 		Application.OpenURL("https://cafebazaar.ir/app/com.examplestudio.CrashFree/?l=fa");
 		PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt("coins")+50);
 		PlayerPrefs.SetInt ("crash" , 1);
-		coinText.text = string.Empty + PlayerPrefs.GetInt ("myStars"); 
+		coinText.text = string.Empty + PlayerPrefs.GetInt ("coins"); 
 		sfxGetCoin.Play();
 		
 		crash.SetActive(false);
@@ -151,12 +151,12 @@ public class canvasActions : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Takes 100 from "myStars". Nothing here stops the value going below zero.
+	/// Takes 100 from "coins". Nothing here stops the value going below zero.
 	/// </summary>
 	public void getCoin(){
 		
-		PlayerPrefs.SetInt ("myStars" , PlayerPrefs.GetInt("myStars")-100);
-		coinText.text = string.Empty + PlayerPrefs.GetInt ("myStars");
+		PlayerPrefs.SetInt ("coins" , PlayerPrefs.GetInt("coins")-100);
+		coinText.text = string.Empty + PlayerPrefs.GetInt ("coins");
 		
 	}
 	/// <summary>

@@ -231,8 +231,8 @@ public class deathTrigger : MonoBehaviour
 
     public virtual void saveYes()
     {
-        // A revive needs at least 100 stars; with fewer the prompt simply stays open.
-        if (PlayerPrefs.GetInt("myStars") >= 100)
+        // A revive needs at least 100 coins; with fewer the prompt simply stays open.
+        if (PlayerPrefs.GetInt("coins") >= 100)
         {
             GameObject.Find("Canvas").SendMessage("getCoin");
             reborn();

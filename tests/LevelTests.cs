@@ -243,30 +243,31 @@ public class LevelTests : Game
 	[Fact]
 	public void Job18_OffersPayCoinsOnceAndAdsAndPurchasesGoThroughThePlugins()
 	{
+		PlayerPrefs.SetInt("coins", 250);
 		Level(tap: false);
 		canvasActions c = Get<canvasActions>("Canvas");
-		PlayerPrefs.SetInt("myStars", 250);
-		string printed = Printed(() => { c.installAla(); c.rateApp(); c.like(); c.installCrash(); });
-		Assert.Equal(4, printed.Split("OpenURL").Length - 1);
-		Assert.Equal(300, PlayerPrefs.GetInt("coins"));
+		Assert.Equal("250", c.coinText.text);
+		c.installAla();
+		Assert.Equal("300", c.coinText.text);
+		string printed = Printed(() => { c.rateApp(); c.like(); c.installCrash(); });
+		Assert.Equal(3, printed.Split("OpenURL").Length - 1);
+		Assert.Equal(550, PlayerPrefs.GetInt("coins"));
+		Assert.Equal("550", c.coinText.text);
 		Assert.False(c.ala.activeSelf || c.alaSpell.activeSelf || c.rate.activeSelf || c.fb.activeSelf || c.crashSpell.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("ala") & PlayerPrefs.GetInt("rate") & PlayerPrefs.GetInt("fb") & PlayerPrefs.GetInt("crash"));
 		Assert.True(c.sfxGetCoin.isPlaying);
-		Assert.Equal("250", c.coinText.text);
-		c.getCoin();
-		Assert.Equal("150", c.coinText.text);
 
 		c.iAP();
-		Assert.Equal(300, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(550, PlayerPrefs.GetInt("coins"));
 		soomla.paid = true;
 		c.iAP();
-		Assert.Equal(1300, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(1550, PlayerPrefs.GetInt("coins"));
 		Assert.Equal(1000, PlayerPrefs.GetInt("addCount"));
 		c.showAdd();
-		Assert.Equal(1400, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(1650, PlayerPrefs.GetInt("coins"));
 		Assert.Equal(1001, PlayerPrefs.GetInt("addCount"));
-		Assert.Equal("1400", c.coinText.text);
-		Assert.Equal("1400", c.coinTextSpell.text);
+		Assert.Equal("1650", c.coinText.text);
+		Assert.Equal("1650", c.coinTextSpell.text);
 		Assert.Contains("GPG: leaderboard", Printed(c.ShowLB));
 		c.TapsellError();
 		Assert.True(c.tapsellErrorUI.activeSelf);
@@ -304,13 +305,13 @@ public class LevelTests : Game
 		Assert.False(c.spellMenu.activeSelf);
 		Assert.Equal(1, Time.timeScale);
 		c.openSpellMenu();
-		PlayerPrefs.SetInt("coins", 100);
-		PlayerPrefs.SetInt("myStars", 120);
+		PlayerPrefs.SetInt("coins", 120);
 		c.spellActive();
 		Assert.False(c.spellMenu.activeSelf);
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(p.spellActive && Get<AudioSource>("sfxSpell").isPlaying);
-		Assert.Equal(20, PlayerPrefs.GetInt("myStars"));
+		Assert.Equal(20, PlayerPrefs.GetInt("coins"));
+		Assert.Equal("20", c.coinText.text);
 	}
 
 	static GameObject Tagged(string tag)
@@ -321,7 +322,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job20_DeathShowsTheSavePromptAndRevivalNeeds100Stars()
+	public void Job20_DeathShowsTheSavePromptAndRevivalNeeds100Coins()
 	{
 		SidescrollControl p = Level();
 		deathTrigger d = p.GetComponent<deathTrigger>();
@@ -335,12 +336,13 @@ public class LevelTests : Game
 		Host.Seconds(0.1f);
 		Assert.True(d.saveUi.activeSelf);
 
-		PlayerPrefs.SetInt("myStars", 99);
+		PlayerPrefs.SetInt("coins", 99);
 		d.saveYes();
 		Assert.True(d.saveUi.activeSelf);
-		PlayerPrefs.SetInt("myStars", 150);
+		Assert.Equal(99, PlayerPrefs.GetInt("coins"));
+		PlayerPrefs.SetInt("coins", 150);
 		Assert.Contains("GPG: unlock achievement YOUR_ACHIEVEMENT_ID", Printed(d.saveYes));
-		Assert.Equal(50, PlayerPrefs.GetInt("myStars"));
+		Assert.Equal(50, PlayerPrefs.GetInt("coins"));
 		Assert.False(d.saveUi.activeSelf || p.moveR);
 		Assert.True(p.enabled && d.gameUi.activeSelf && p.GetComponent<BoxCollider>().isTrigger);
 		Assert.Equal(0, p.transform.position.x);
