@@ -123,6 +123,8 @@ public class SidescrollControl : MonoBehaviour
 			isHanging = false;
 			
 			isSitting = false;
+			isSliding = false;
+			isSwiping = false;
 			
 
 			character.height = 2;
@@ -159,6 +161,8 @@ public class SidescrollControl : MonoBehaviour
 		if (character.isGrounded == true && isSliding == false)
 		{
 			canSlide = true;
+			isSliding = true;
+			isSwiping = true;
 			
 			//colliders
 			character.height = 0.5f;

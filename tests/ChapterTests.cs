@@ -74,7 +74,12 @@ public class ChapterTests : Game
 		Assert.Equal("1", Get<Text>("coinText2").text);
 		Host.Enter(Body, jar.gameObject);
 		Assert.Equal(1, hud.coin1);
-		p.isSliding = true;
+		p.slideButtonEvent();
+		p.jumpButton();
+		Host.Enter(Body, jar.gameObject);
+		Assert.Equal(1, hud.coin1);
+		Host.Seconds(2);
+		p.slideButtonEvent();
 		Host.Enter(Body, jar.gameObject);
 		Host.Enter(Body, jar.gameObject);
 		Assert.Equal("6", Get<Text>("coinText").text);

@@ -278,7 +278,7 @@ public class WorldTests : Game
 		Host.Frames();
 		Host.Enter(Body, wall.gameObject);
 		Assert.True(wall.doorCollider.enabled);
-		p.isSwiping = true;
+		p.slideButtonEvent();
 		Host.Enter(Body, wall.gameObject);
 		Assert.False(wall.doorCollider.enabled);
 		Assert.True(wall.doorEnter.IsPlaying("break"));
