@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Times the level from startTimer. getTimeStar answers the end menu with ifGotTimeStar when the
-/// level took no longer than targetTime, and says nothing otherwise.
+/// Times the level from startTimer until its end menu is shown. getTimeStar answers the end menu
+/// with ifGotTimeStar when the level took no longer than targetTime, and says nothing otherwise.
 /// </summary>
 [System.Serializable]
 public class timer : MonoBehaviour {
@@ -11,6 +11,7 @@ public class timer : MonoBehaviour {
 	public float targetTime;
 	
 	private float startTime;
+	private float endTime;
 	
 	void startTimer () {
 		
@@ -18,9 +19,17 @@ public class timer : MonoBehaviour {
 		
 	}
 	
+	void Update () {
+		
+		// The end menu may ask later than it is shown, so the time stops when it shows.
+		if(!endMenu.activeInHierarchy)
+			endTime = Time.time;
+		
+	}
+	
 	void getTimeStar () {
 		
-		if(Time.time - startTime <= targetTime)
+		if(endTime - startTime <= targetTime)
 			endMenu.SendMessage("ifGotTimeStar");
 		
 	}

@@ -289,17 +289,19 @@ public class WorldTests : Game
 		Assert.True(wall.layerUp.color.a >= 1 && wall.layerBlack.color.a <= 0);
 	}
 
-	static void Finish(int level, float targetTime)
+	// The level end reached after played seconds of running; the timer's target is 2 s.
+	static void Finish(int level, float played)
 	{
 		Level(level);
-		Get<timer>("timer").targetTime = targetTime;
+		Get<timer>("timer").targetTime = 2;
+		Host.Seconds(played);
 		Host.Enter(Body, Find("levelEnd"));
 	}
 
 	[Fact]
 	public void Job25_TheLevelEndAwardsMedalsTheTimeMedalAndOpensTheNextLevel()
 	{
-		Finish(3, 30);
+		Finish(3, 1.9f);
 		endMenuBijan end = Get<endMenuBijan>("endMenu");
 		Assert.Null(Find("Player"));
 		Assert.Equal(4, PlayerPrefs.GetInt("nextlevel"));
@@ -319,13 +321,13 @@ public class WorldTests : Game
 	[Fact]
 	public void Medals_CountOnceTheTimeMedalNeedsTheTargetAndTheNextLevelOnlyRises()
 	{
-		Finish(3, 30);
+		Finish(3, 1.9f);
 		Host.Seconds(3);
-		Finish(3, 0);
+		Finish(3, 2.1f);
 		Host.Seconds(3);
 		Assert.False(Get<endMenuBijan>("endMenu").medal3.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("myMedals"));
-		Finish(1, 0);
+		Finish(1, 2.1f);
 		Host.Seconds(3);
 		Assert.Equal(4, PlayerPrefs.GetInt("nextlevel"));
 		Assert.Equal(3, PlayerPrefs.GetInt("myMedals"));
