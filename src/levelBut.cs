@@ -52,6 +52,7 @@ public class levelBut : UnityEngine.MonoBehaviour
         UnityEngine.GameObject.Find("followPoint").SendMessage("load");
         this.sfx.Play();
         this.loading.SetActive(true);
+        this.loading.SendMessage("getNameText", this.level);
         yield return new UnityEngine.WaitForSeconds((float)1);
         // manager, SidescrollControl and the end menu read the chosen level from "currentLevel".
         UnityEngine.PlayerPrefs.SetInt("currentLevel", this.num);

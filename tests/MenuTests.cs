@@ -303,6 +303,7 @@ public class MenuTests : Game
 		Assert.Equal(-52, Get<mapFollow>("followPoint").transform.position.x);
 		Assert.True(buttons[5].sfx.isPlaying);
 		Assert.NotNull(Find("loading"));
+		Assert.Equal("level", Get<mapLoading>("loading").textName.text);
 		Host.Seconds(1);
 		Assert.Equal(5, PlayerPrefs.GetInt("currentLevel"));
 		Assert.Equal("level", Scene);
