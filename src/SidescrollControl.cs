@@ -155,6 +155,7 @@ public class SidescrollControl : MonoBehaviour
 	/// <summary>
 	/// Shrinks the controller to 0.5 high while sliding. It also cancels any attack, so the strike
 	/// animations stop being forced in Update.
+	/// As reset does, it lets the next Update end the attack's kill window and its gravity.
 	/// </summary>
 	public void slideButtonEvent()
 	{
@@ -170,6 +171,8 @@ public class SidescrollControl : MonoBehaviour
 			deathTriggerCollider.center = new Vector3 (deathTriggerCollider.center.x, -0.5f, deathTriggerCollider.center.z);
 			
 			isAttacking = false;
+			startTime2 = 0;
+			pastTime2 = 1;
 		}
 	}
 	
@@ -194,9 +197,8 @@ public class SidescrollControl : MonoBehaviour
 				Physics.gravity = new Vector3 (Physics.gravity.x, -5, Physics.gravity.z);
 			}
 			
-			// Random.value lies in [0,1], so this is 0 or 1 and picks swordStrike1 or
-			// swordStrike2. Only exactly 1.0 would give 2, which plays neither strike.
-			attackRandom = Mathf.FloorToInt(Random.value * 2);
+			// This is 0 or 1 and picks swordStrike1 or swordStrike2.
+			attackRandom = Random.Range(0, 2);
 			
 			charAnimator["swordStrike1"].speed = 1.5f;
 			charAnimator["swordStrike2"].speed = 1.5f;
@@ -640,10 +642,7 @@ public class SidescrollControl : MonoBehaviour
 		
 		if (Input.GetKeyDown(KeyCode.DownArrow))
 		{
-			if (isSitting == false)
-				isSitting = true;
-			else 
-				isSitting = false;
+			sitButton();
 		}
 		
 		if (character.isGrounded == false)

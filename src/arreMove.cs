@@ -49,8 +49,9 @@ public class arreMove : MonoBehaviour
             // While either axis is still short of its distance, keep going; once both have reached
             // it, reverse.
             if (!(Mathf.Abs(arre.localPosition.y - startY) >= dY))
-                if (Mathf.Abs(arre.localPosition.x - startX) < dX)
-                    return;
+                return;
+            if (Mathf.Abs(arre.localPosition.x - startX) < dX)
+                return;
             // Reversing and resetting the start makes the hazard swing back and forth, for example
             // 2 units one way and then 2 back.
             speedX *= -1;

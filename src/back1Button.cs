@@ -37,8 +37,8 @@ public class back1Button : MonoBehaviour
 	    }
 
 	    // Wait for the fades before hiding the panel; at speed 0.02 and 120 scale the alpha drops
-	    // about 2.4 per second, so roughly 0.4 s to go from 1 to 0.
-	    yield return new WaitForSeconds(0.3f);
+	    // about 2.4 per second, so roughly 0.42 s to go from 1 to 0.
+	    yield return new WaitForSeconds(0.42f);
 
 		chaptersButtons.SetActive(false);
 	    this.gameObject.SetActive(false);

@@ -42,8 +42,8 @@ public class back2Button : MonoBehaviour
 	    	levelButtons3.transform.GetChild(i3).SendMessage("fadeOut", SendMessageOptions.DontRequireReceiver);
 	    }
 
-	    // Same 0.3 s wait as back1Button to let the fades play first.
-	    yield return new WaitForSeconds(0.3f);
+	    // Same 0.42 s wait as back1Button to let the fades play first.
+	    yield return new WaitForSeconds(0.42f);
 
 		this.gameObject.SetActive(false);
 	}

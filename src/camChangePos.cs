@@ -35,10 +35,10 @@ public class camChangePos : MonoBehaviour
             if (!got)
             {
                 currentPos = camAim.localPosition;
-                // On entry smoothTime is 0.6; on exit it becomes 0.3.
-                camSmooth.smoothTime = (float)(0.600);
                 got = true;
             }
+            // On entry smoothTime is 0.6; on exit it becomes 0.3.
+            camSmooth.smoothTime = (float)(0.600);
             Vector3 aimPos = camAim.localPosition;
             aimPos.x = posX;
             camAim.localPosition = aimPos;

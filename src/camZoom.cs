@@ -23,13 +23,11 @@ public class camZoom : MonoBehaviour
     {
         if (doZoom)
         {
-            // It moves by speed per second toward zoom.
+            // It moves by speed per second toward zoom, and the last step stops on zoom.
             if (!(zoom <= Camera.main.fieldOfView))
-                Camera.main.fieldOfView = Camera.main.fieldOfView + speed * Time.deltaTime;
+                Camera.main.fieldOfView = Mathf.Min(Camera.main.fieldOfView + speed * Time.deltaTime, zoom);
             if (!(zoom >= Camera.main.fieldOfView))
-                Camera.main.fieldOfView = Camera.main.fieldOfView - speed * Time.deltaTime;
-            // Exact float equality may be missed, so it can oscillate around the target and never
-            // stop.
+                Camera.main.fieldOfView = Mathf.Max(Camera.main.fieldOfView - speed * Time.deltaTime, zoom);
             if (zoom == Camera.main.fieldOfView)
                 doZoom = false;
         }

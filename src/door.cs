@@ -24,12 +24,16 @@ public class door : MonoBehaviour
     
     /// <summary>
     /// Runs as a coroutine, so a second entry during the two-second sequence starts another copy
-    /// and spends another key.
+    /// only if another key is left.
     /// </summary>
     public virtual System.Collections.IEnumerator OnTriggerEnter(Collider collider)
     {
         if (collider.name == "Player" && this.score.bigKey > 0)
         {
+            // The key is spent on entry, not after the half-second delay, so a second entry
+            // during the sequence can't spend the same key again.
+            this.score.bigKey = this.score.bigKey - 1;
+            this.score.door = this.score.door + 1;
             doorAudio.Play();
             dar.SetActive(false);
             darL.SetActive(true);
@@ -45,9 +49,6 @@ public class door : MonoBehaviour
                 doorAudio2.Play();
             if (!(random > 100) && !(random <= 66))
                 doorAudio3.Play();
-            // The key is spent after the half-second delay, not on entry.
-            this.score.bigKey = this.score.bigKey - 1;
-            this.score.door = this.score.door + 1;
             yield return new WaitForSeconds(1.5f);
             dar.SetActive(true);
             darL.SetActive(false);

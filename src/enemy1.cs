@@ -179,7 +179,7 @@ StartCoroutine(GetPoint());
 
 // done blocks repeated hits from one contact until OnTriggerExit clears it. lives[life] needs
 // lives to hold more than life entries.
-if(life > 0 && done == false && player.isTrigger){
+else if(life > 0 && done == false && player.isTrigger){
 
 done = true;
 

@@ -74,7 +74,7 @@ public class enemyH : UnityEngine.MonoBehaviour
             if (this.controller.canKill)
             {
                 // Death runs when life is already zero or the player has power. The hit branch
-                // below needs life above zero, so the two branches never both run on one entry.
+                // below runs only otherwise, so the two branches never both run on one entry.
                 if (this.life <= 0 || this.controller.gotPower)
                 {
                     if ((bool)this.sfxDie) this.sfxDie.Play();
@@ -96,7 +96,7 @@ public class enemyH : UnityEngine.MonoBehaviour
                 }
                 // done blocks a second hit until OnTriggerExit clears it, so one overlap costs
                 // only one life.
-                if (this.life > 0 && !this.done && player.isTrigger)
+                else if (this.life > 0 && !this.done && player.isTrigger)
                 {
                     this.done = true;
                     this.controller.canKill = false;
@@ -163,6 +163,9 @@ public class enemyH : UnityEngine.MonoBehaviour
             // along the negative of this object's right axis.
             if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startZ) >= this.dZ))
                 this.transform.parent.transform.Translate(this.transform.right * -this.speedZ * UnityEngine.Time.deltaTime);
+            // Vertical movement by speedY runs while the distance from the start is under dY.
+            if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.y - this.startY) >= this.dY))
+                this.transform.parent.transform.Translate(UnityEngine.Vector3.up * this.speedY * UnityEngine.Time.deltaTime);
             // Patrol ends, with a fade to Idle, only once both the x range dZ and the y range dY
             // are used up.
             if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.y - this.startY) < this.dY))

@@ -16,20 +16,19 @@ public class enemySpell : UnityEngine.MonoBehaviour
     {
     }
     /// <summary>
-    /// Casts a spell at the player on entry. done blocks a recast only between the spawn and the
-    /// end of the 0.6 s wait.
+    /// Casts a spell at the player on entry. done blocks a recast from the entry to the end of the
+    /// 0.6 s wait.
     /// </summary>
     public virtual IEnumerator OnTriggerEnter(UnityEngine.Collider player)
     {
         if (player.tag == "Player" && !this.done)
         {
+            this.done = true;
             this.enemyAnim.CrossFade("attack1", (float)0);
-            // The wait lines the spawn up with the attack animation. done is still false here, so
-            // a re-entry during it can start a second cast.
+            // The wait lines the spawn up with the attack animation.
             yield return new UnityEngine.WaitForSeconds(0.25f);
             UnityEngine.GameObject spell = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.spellEffect, this.startTransform.position, UnityEngine.Quaternion.identity);
             spell.SetActive(true);
-            this.done = true;
             yield return new UnityEngine.WaitForSeconds(0.6f);
             this.enemyAnim.CrossFade("walk", (float)0);
             this.done = false;

@@ -26,9 +26,8 @@ public class music : UnityEngine.MonoBehaviour
         {
             int i = 0;
             for (; i < this.musics.Length; i++) this.musics[i].Stop();
-            // Picks a random index from 0 to Length − 1. Random.value can return 1.0, which gives
-            // Length and goes out of range. An empty array fails the same way.
-            float a = (float)UnityEngine.Mathf.FloorToInt(UnityEngine.Random.value * this.musics.Length);
+            // Picks a random index from 0 to Length − 1. An empty array goes out of range.
+            float a = (float)UnityEngine.Random.Range(0, this.musics.Length);
             this.musics[(int)a].Play();
             music.isPlaying = true;
         }
@@ -40,7 +39,7 @@ public class music : UnityEngine.MonoBehaviour
     {
         int i = 0;
         for (; i < this.musics.Length; i++) this.musics[i].Stop();
-        float a = (float)UnityEngine.Mathf.FloorToInt(UnityEngine.Random.value * this.musics.Length);
+        float a = (float)UnityEngine.Random.Range(0, this.musics.Length);
         this.musics[(int)a].Play();
         music.isPlaying = true;
     }

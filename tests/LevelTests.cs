@@ -119,6 +119,15 @@ public class LevelTests : Game
 		Host.Seconds(0.35f);
 		Assert.False(p.canKill);
 		Assert.Equal(-9.8f, Physics.gravity.y);
+		p.jumpButton();
+		Host.Seconds(0.5f);
+		p.attackButtonEvent();
+		Host.Seconds(0.4f);
+		p.slideButtonEvent();
+		Assert.True(p.isSliding);
+		Host.Frames();
+		Assert.False(p.canKill);
+		Assert.Equal(-9.8f, Physics.gravity.y);
 	}
 
 	[Fact]

@@ -240,7 +240,7 @@ public class MenuTests : Game
 
 		back1.back1();
 		Assert.True(begin.gameObject.activeSelf);
-		Host.Seconds(0.3f);
+		Host.Seconds(0.45f);
 		Assert.False(list.activeSelf || back1.gameObject.activeSelf);
 		Assert.True(Get<Image>("logo").color.a > 0.5f);
 	}

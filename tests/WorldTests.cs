@@ -99,6 +99,28 @@ public class WorldTests : Game
 	}
 
 	[Fact]
+	public void EnemyLives_APoweredStrikeKillsAtOnceWithNoHitOrKnockback()
+	{
+		PlayerPrefs.SetInt("power", 1);
+		SidescrollControl p = Level(sex: 1);
+		enemy1 e = Get<enemy1>("enemy");
+		e.life = 1;
+		enemyH z = Zombie(2);
+		p.attackButtonEvent();
+		Host.Frames();
+		Host.Enter(Body, e.gameObject);
+		Host.Enter(Body, z.gameObject);
+		Assert.Equal("2 / 1", Get<manager>("manager").killsText.text);
+		Assert.True(p.canKill && z.anim.IsPlaying("die2"));
+		Assert.Equal(Vector3.zero, e.rg.velocity);
+		Assert.Equal(Vector3.zero, z.rg.velocity);
+		Host.Exit(Body, e.gameObject);
+		Host.Exit(Body, z.gameObject);
+		Host.Seconds(1.5f);
+		Assert.False(e.move || z.move);
+	}
+
+	[Fact]
 	public void Job21_RunTriggersBringHiddenEnemiesOutOnce()
 	{
 		Level();
@@ -146,7 +168,7 @@ public class WorldTests : Game
 		arreMove saw = Hazard<arreMove>("saw");
 		Animator sawAnim = Add<Animator>("blade", saw.gameObject);
 		sawAnim.enabled = false;
-		(saw.speedX, saw.dX, saw.dY) = (2, 1, 1);
+		(saw.speedX, saw.dX) = (2, 1);
 		boshkehKiller barrel = Hazard<boshkehKiller>("barrel");
 		Add<Animator>("barrelBody", barrel.gameObject).enabled = false;
 		(barrel.speedX, barrel.dX) = (2, 1);
@@ -173,6 +195,7 @@ public class WorldTests : Game
 		Assert.Equal("killer", Find("barrelBody").tag);
 		Host.Seconds(0.6f);
 		Assert.Equal(-2, saw.speedX);
+		Assert.True(sawAnim.transform.localPosition.x > 0.5f);
 		Assert.Equal("Untagged", Find("barrelBody").tag);
 		Assert.Null(Find("barrelBody").GetComponent<Animator>());
 		Assert.False(barrel.enabled || show.animObject.enabled);

@@ -81,6 +81,8 @@ namespace UnityEngine
 	{
 		public static float Abs(float f) => Math.Abs(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
+		public static float Min(float a, float b) => Math.Min(a, b);
+		public static float Max(float a, float b) => Math.Max(a, b);
 
 		// A critically damped spring that reaches the target in about smoothTime.
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
@@ -99,6 +101,7 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random();
 		public static float value => (float)generator.NextDouble();
+		public static int Range(int min, int max) => generator.Next(min, max);
 		public static void InitState(int seed) => generator = new System.Random(seed); // HOST (Unity's own API)
 	}
 
