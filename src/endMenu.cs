@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -41,8 +40,8 @@ public class endMenu : MonoBehaviour
         Vector3 position = counters.position;
         position.x = -200;
         counters.position = position;
-        starText1.text = RuntimeServices.op_Addition(string.Empty, hud.coin1);
-        starText2.text = RuntimeServices.op_Addition(string.Empty, hud.coin2);
+        starText1.text = string.Empty + hud.coin1;
+        starText2.text = string.Empty + hud.coin2;
         // The timer decides the third star itself and reports back through ifGotTimeStar().
         timer.SendMessage("getTimeStar");
         StartCoroutine_Auto(giveStars());

@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Boo;
 
 /// <summary>
 /// Enemy that patrols along its parent's local x and y, takes hits while the player can kill, kills

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo;
 
 [Serializable]
 public class levelBut : UnityEngine.MonoBehaviour
@@ -24,9 +23,9 @@ public class levelBut : UnityEngine.MonoBehaviour
         this.sfx = (UnityEngine.AudioSource)UnityEngine.GameObject.Find("buttonSfx1").GetComponent(typeof(UnityEngine.AudioSource));
         // Medal keys are "m1", "m2" or "m3" followed by the level number, and a stored 1 means
         // earned.
-        if (UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m1", this.num)) == 1) this.medal1.SetActive(true);
-        if (UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m2", this.num)) == 1) this.medal2.SetActive(true);
-        if (UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m3", this.num)) == 1) this.medal3.SetActive(true);
+        if (UnityEngine.PlayerPrefs.GetInt("m1" + this.num) == 1) this.medal1.SetActive(true);
+        if (UnityEngine.PlayerPrefs.GetInt("m2" + this.num) == 1) this.medal2.SetActive(true);
+        if (UnityEngine.PlayerPrefs.GetInt("m3" + this.num) == 1) this.medal3.SetActive(true);
         // Levels up to and including "nextlevel" are unlocked. Locked buttons lose their collider
         // so clicks are ignored.
         if (UnityEngine.PlayerPrefs.GetInt("nextlevel") >= this.num) this.@lock.SetActive(false);
@@ -37,9 +36,9 @@ public class levelBut : UnityEngine.MonoBehaviour
         // targetMedal.
         for (int b = 0; b < 12; b++)
         {
-            a += UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m1", b));
-            a += UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m2", b));
-            a += UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("m3", b));
+            a += UnityEngine.PlayerPrefs.GetInt("m1" + b);
+            a += UnityEngine.PlayerPrefs.GetInt("m2" + b);
+            a += UnityEngine.PlayerPrefs.GetInt("m3" + b);
         }
         if (a < this.targetMedal) ((UnityEngine.BoxCollider)this.gameObject.GetComponent(typeof(UnityEngine.BoxCollider))).enabled = false;
     }
