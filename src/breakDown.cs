@@ -33,7 +33,7 @@ public class breakDown : MonoBehaviour
             {
                 // At 0.05 per frame a full fade takes about 20 frames, so its speed depends on
                 // frame rate.
-                float alpha = layerUp.color.a - (float)0.05;
+                float alpha = layerUp.color.a - 0.05f;
                 Color color = layerUp.color;
                 color.a = alpha;
                 layerUp.color = color;
@@ -45,7 +45,7 @@ public class breakDown : MonoBehaviour
         if (doFadeIn)
             if (!(layerBlack.color.a >= 1))
             {
-                float alpha = layerBlack.color.a + (float)0.05;
+                float alpha = layerBlack.color.a + 0.05f;
                 Color color = layerBlack.color;
                 color.a = alpha;
                 layerBlack.color = color;

@@ -26,7 +26,7 @@ public class breakExit : MonoBehaviour
         if (doFadeIn)
             if (!(layerUp.color.a >= 1))
             {
-                float alpha = layerUp.color.a + (float)0.05;
+                float alpha = layerUp.color.a + 0.05f;
                 Color color = layerUp.color;
                 color.a = alpha;
                 layerUp.color = color;
@@ -37,7 +37,7 @@ public class breakExit : MonoBehaviour
         if (doFadeOut)
             if (!(layerBlack.color.a <= 0))
             {
-                float alpha = layerBlack.color.a - (float)0.05;
+                float alpha = layerBlack.color.a - 0.05f;
                 Color color = layerBlack.color;
                 color.a = alpha;
                 layerBlack.color = color;

@@ -38,7 +38,7 @@ public class camChangePos : MonoBehaviour
                 got = true;
             }
             // On entry smoothTime is 0.6; on exit it becomes 0.3.
-            camSmooth.smoothTime = (float)(0.600);
+            camSmooth.smoothTime = 0.6f;
             Vector3 aimPos = camAim.localPosition;
             aimPos.x = posX;
             camAim.localPosition = aimPos;
@@ -54,7 +54,7 @@ public class camChangePos : MonoBehaviour
         {
             // Exit restores the stored position, even if another trigger has moved the aim since.
             camAim.localPosition = currentPos;
-            camSmooth.smoothTime = (float)(0.300);
+            camSmooth.smoothTime = 0.3f;
         }
     }
 }

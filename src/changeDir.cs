@@ -53,7 +53,7 @@ public class changeDir : MonoBehaviour
             // A repeatable trigger re-arms after one second; a one-time trigger stays used.
             if (changed && !doOnce)
             {
-                yield return new WaitForSeconds((float)1);
+                yield return new WaitForSeconds(1);
                 changed = false;
             }
         }

@@ -17,7 +17,7 @@ public class creditBut : MonoBehaviour
     {
         if (Input.GetMouseButtonUp(0))
         {
-            RaycastHit hitInfo = default(RaycastHit);
+            RaycastHit hitInfo;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // Only a click whose ray hits this object's own collider counts; clicks on anything in
             // front of it are ignored.
@@ -35,7 +35,7 @@ public class creditBut : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator creditStart()
     {
-        yield return new WaitForSeconds((float)0.500);
+        yield return new WaitForSeconds(0.5f);
         familAnim.CrossFade("familCredit", 0);
         returnBut.SetActive(true);
         creditTxt.SetActive(true);

@@ -17,7 +17,7 @@ public class creditReturnBut : MonoBehaviour
     {
         if (Input.GetMouseButtonUp(0))
         {
-            RaycastHit hitInfo = default(RaycastHit);
+            RaycastHit hitInfo;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // Same hit test as the credit button: the nearest collider under the cursor must be
             // this object's.
@@ -35,7 +35,7 @@ public class creditReturnBut : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator creditReturn()
     {
-        yield return new WaitForSeconds((float)0.100);
+        yield return new WaitForSeconds(0.1f);
         familAnim.CrossFade("start", 0);
         returnBut.SetActive(false);
         creditTxt.SetActive(false);

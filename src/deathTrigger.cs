@@ -71,7 +71,7 @@ public class deathTrigger : MonoBehaviour
         animator.CrossFade("die2", 0);
         var newBlood2 = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
         newBlood2.SetActive(true);
-        ((BoxCollider) GetComponent<BoxCollider>()).isTrigger = false;
+        GetComponent<BoxCollider>().isTrigger = false;
         GetComponent<Rigidbody>().useGravity = true;
         yield
             return
@@ -108,7 +108,7 @@ public class deathTrigger : MonoBehaviour
             // Gravity on and a solid collider let the body drop and land on the ground instead of
             // passing through it.
             GetComponent<Rigidbody>().useGravity = true;
-            ((BoxCollider) GetComponent<BoxCollider>()).isTrigger = false;
+            GetComponent<BoxCollider>().isTrigger = false;
             yield
                 return
                     new
@@ -134,7 +134,7 @@ public class deathTrigger : MonoBehaviour
             animator.CrossFade("die2", 0);
             var newBlood2 = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
             newBlood2.SetActive(true);
-            ((BoxCollider) GetComponent<BoxCollider>()).isTrigger = false;
+            GetComponent<BoxCollider>().isTrigger = false;
             GetComponent<Rigidbody>().useGravity = true;
             yield
                 return
@@ -193,7 +193,7 @@ public class deathTrigger : MonoBehaviour
             animator.CrossFade("die2", 0);
             var newBlood2 = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
             newBlood2.SetActive(true);
-            ((BoxCollider) GetComponent<BoxCollider>()).isTrigger = false;
+            GetComponent<BoxCollider>().isTrigger = false;
             GetComponent<Rigidbody>().useGravity = true;
             yield
                 return
@@ -272,7 +272,7 @@ public class deathTrigger : MonoBehaviour
         // the checkpoint.
         GetComponent<Rigidbody>().velocity = Vector3.zero;
         GetComponent<Rigidbody>().useGravity = false;
-        ((BoxCollider) GetComponent<BoxCollider>()).isTrigger = true;
+        GetComponent<BoxCollider>().isTrigger = true;
         camSmooth.yFollow = true;
         if (camSmooth3rd)
             camSmooth3rd.yFollow = true;

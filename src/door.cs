@@ -39,7 +39,7 @@ public class door : MonoBehaviour
             darL.SetActive(true);
             darR.SetActive(true);
             flowers.SetActive(true);
-            yield return new WaitForSeconds((float)0.5);
+            yield return new WaitForSeconds(0.5f);
             random = Random.value * 100;
             // The value is in [0,100], split in thirds: up to 33 plays sound 1, above 33 up to 66
             // plays sound 2, above 66 plays sound 3. Exactly one plays.

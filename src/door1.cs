@@ -40,10 +40,10 @@ public class door1 : MonoBehaviour
                 // Control is off while the player is moved, so input cannot fight the teleport.
                 sideScroll.enabled = false;
                 animator.CrossFade("door1", 0);
-                yield return new WaitForSeconds((float)0.500);
+                yield return new WaitForSeconds(0.5f);
                 player.transform.position = respawn.position;
                 sideScroll.enabled = true;
-                yield return new WaitForSeconds((float)0.500);
+                yield return new WaitForSeconds(0.5f);
                 animator.CrossFade("doorStop", 0);
             }
         }

@@ -57,7 +57,7 @@ public class enemyH : UnityEngine.MonoBehaviour
         // the parent rather than this object.
         this.startZ = this.transform.parent.transform.localPosition.x;
         this.startY = this.transform.parent.transform.localPosition.y;
-        this.anim.CrossFade(this.idleAnimName, (float)0);
+        this.anim.CrossFade(this.idleAnimName, 0);
         this.rg = this.GetComponent<UnityEngine.Rigidbody>();
         this.sfxHit = (UnityEngine.AudioSource)UnityEngine.GameObject.Find("zombieHit").GetComponent(typeof(UnityEngine.AudioSource));
         this.sfxDie = (UnityEngine.AudioSource)UnityEngine.GameObject.Find("zombieDie").GetComponent(typeof(UnityEngine.AudioSource));
@@ -76,10 +76,10 @@ public class enemyH : UnityEngine.MonoBehaviour
                 // below runs only otherwise, so the two branches never both run on one entry.
                 if (this.life <= 0 || this.controller.gotPower)
                 {
-                    if ((bool)this.sfxDie) this.sfxDie.Play();
-                    if ((bool)this.web) this.web.SetActive(false);
-                    if ((bool)this.blood) this.blood.SetActive(true);
-                    this.anim.CrossFade(this.deathAnimName, (float)0);
+                    if (this.sfxDie) this.sfxDie.Play();
+                    if (this.web) this.web.SetActive(false);
+                    if (this.blood) this.blood.SetActive(true);
+                    this.anim.CrossFade(this.deathAnimName, 0);
                     this.move = false;
                     ((UnityEngine.BoxCollider)this.GetComponent(typeof(UnityEngine.BoxCollider))).enabled = false;
                     this.manager.killed();
@@ -99,7 +99,7 @@ public class enemyH : UnityEngine.MonoBehaviour
                 {
                     this.done = true;
                     this.controller.canKill = false;
-                    if ((bool)this.sfxHit) this.sfxHit.Play();
+                    if (this.sfxHit) this.sfxHit.Play();
                     // Indexes by the current life before the decrement, so lives needs at least
                     // life + 1 entries. For example, life 2 needs lives[0..2], and this hit turns
                     // off lives[2].
@@ -109,12 +109,12 @@ public class enemyH : UnityEngine.MonoBehaviour
                     // pushes harder. Facing left at speed above 4 gives 2 × attackForce to the
                     // left.
                     if (this.controller.isR)
-                        if (!(this.controller.speed <= 4)) this.rg.AddForce(UnityEngine.Vector3.right * (float)this.attackForce * 1.7f);
-                        else this.rg.AddForce(UnityEngine.Vector3.right * (float)this.attackForce * 1.5f);
+                        if (!(this.controller.speed <= 4)) this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * 1.7f);
+                        else this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * 1.5f);
                     if (this.controller.isL)
-                        if (!(this.controller.speed <= 4)) this.rg.AddForce(UnityEngine.Vector3.right * (float)this.attackForce * (float)(-2));
-                        else this.rg.AddForce(UnityEngine.Vector3.right * (float)this.attackForce * -1.5f);
-                    this.anim.CrossFade("Hit", (float)0);
+                        if (!(this.controller.speed <= 4)) this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * -2);
+                        else this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * -1.5f);
+                    this.anim.CrossFade("Hit", 0);
                     this.life--;
                     yield return new UnityEngine.WaitForSeconds(0.4f);
                     // If the player left and re-entered during the pause, done is true again, and
@@ -122,7 +122,7 @@ public class enemyH : UnityEngine.MonoBehaviour
                     if (!this.done)
                     {
                         this.anim.CrossFade("recover", 0.2f);
-                        yield return new UnityEngine.WaitForSeconds((float)1);
+                        yield return new UnityEngine.WaitForSeconds(1);
                         this.move = true;
                     }
                 }
@@ -132,20 +132,20 @@ public class enemyH : UnityEngine.MonoBehaviour
                 // The player touched this enemy while unable to kill, so the player dies.
                 UnityEngine.Debug.Log("die");
                 this.move = false;
-                if ((bool)this.sfxKill) this.sfxKill.Play();
-                this.anim.CrossFade("attack2", (float)0);
+                if (this.sfxKill) this.sfxKill.Play();
+                this.anim.CrossFade("attack2", 0);
                 this.StartCoroutine_Auto(this.playerDeathTrigger.Died());
-                yield return new UnityEngine.WaitForSeconds((float)1);
-                this.anim.CrossFade(this.idleAnimName, (float)0);
+                yield return new UnityEngine.WaitForSeconds(1);
+                this.anim.CrossFade(this.idleAnimName, 0);
             }
         // A missile kills at any remaining life and also disables this script, which stops Update
         // and further patrol.
         if (player.tag == "missile")
         {
-            if ((bool)this.sfxDie) this.sfxDie.Play();
-            if ((bool)this.web) this.web.SetActive(false);
-            if ((bool)this.blood) this.blood.SetActive(true);
-            this.anim.CrossFade(this.deathAnimName, (float)0);
+            if (this.sfxDie) this.sfxDie.Play();
+            if (this.web) this.web.SetActive(false);
+            if (this.blood) this.blood.SetActive(true);
+            this.anim.CrossFade(this.deathAnimName, 0);
             this.move = false;
             this.manager.killed();
             ((UnityEngine.BoxCollider)this.GetComponent(typeof(UnityEngine.BoxCollider))).enabled = false;
@@ -174,7 +174,7 @@ public class enemyH : UnityEngine.MonoBehaviour
                     this.move = false;
                     return;
                 }
-            if (!this.dead) this.anim.CrossFade("Run", (float)0);
+            if (!this.dead) this.anim.CrossFade("Run", 0);
         }
     }
     /// <summary>
@@ -184,33 +184,33 @@ public class enemyH : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual IEnumerator GetPoint()
     {
-        UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+        UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
         yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.value / 3);
-        UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+        UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
         yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.value / 3);
-        UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+        UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
         if (this.startLife > 0)
         {
             yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.value / 3);
-            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
             yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.value / 3);
-            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
             this.bonusPoints = this.bonusPoints + 2;
         }
         if (this.startLife > 1)
         {
             yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.value / 3);
-            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
             yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.value / 3);
-            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
             this.bonusPoints = this.bonusPoints + 2;
         }
         if (this.startLife > 2)
         {
             yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.value / 3);
-            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
             yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.value / 3);
-            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, (float)0, (float)0), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(this.pointEffect, this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.value * 2, 0, 0), UnityEngine.Quaternion.identity);
             this.bonusPoints = this.bonusPoints + 2;
         }
         this.manager.GetPoint(this.bonusPoints);

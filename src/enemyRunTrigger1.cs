@@ -24,7 +24,7 @@ public class enemyRunTrigger1 : UnityEngine.MonoBehaviour
         {
             if (this.comesFromOut) this.enemy.gameObject.SetActive(true);
             this.enemy.move = true;
-            if ((bool)this.enemyCollider) this.enemyCollider.enabled = true;
+            if (this.enemyCollider) this.enemyCollider.enabled = true;
             this.done = true;
         }
     }

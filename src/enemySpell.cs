@@ -24,13 +24,13 @@ public class enemySpell : UnityEngine.MonoBehaviour
         if (player.tag == "Player" && !this.done)
         {
             this.done = true;
-            this.enemyAnim.CrossFade("attack1", (float)0);
+            this.enemyAnim.CrossFade("attack1", 0);
             // The wait lines the spawn up with the attack animation.
             yield return new UnityEngine.WaitForSeconds(0.25f);
             UnityEngine.GameObject spell = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.spellEffect, this.startTransform.position, UnityEngine.Quaternion.identity);
             spell.SetActive(true);
             yield return new UnityEngine.WaitForSeconds(0.6f);
-            this.enemyAnim.CrossFade("walk", (float)0);
+            this.enemyAnim.CrossFade("walk", 0);
             this.done = false;
         }
     }

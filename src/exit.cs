@@ -41,7 +41,7 @@ public class exit : MonoBehaviour
             exitAudio2.Play();
         if (!(random > 100) && !(random <= 66))
             exitAudio3.Play();
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         Application.Quit();
     }
 }

@@ -52,7 +52,7 @@ public class levelBut : UnityEngine.MonoBehaviour
         this.sfx.Play();
         this.loading.SetActive(true);
         this.loading.SendMessage("getNameText", this.level);
-        yield return new UnityEngine.WaitForSeconds((float)1);
+        yield return new UnityEngine.WaitForSeconds(1);
         // manager, SidescrollControl and the end menu read the chosen level from "currentLevel".
         UnityEngine.PlayerPrefs.SetInt("currentLevel", this.num);
         UnityEngine.Application.LoadLevel(this.level);

@@ -12,7 +12,7 @@ public class mCamRot : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // Turns the menu camera at 1 degree per second.
-        this.transform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * (float)1);
+        this.transform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * 1);
     }
     public virtual void Main()
     {

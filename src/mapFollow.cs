@@ -40,7 +40,7 @@ public class mapFollow : UnityEngine.MonoBehaviour
     public virtual void load()
     {
         // Fixed camera spot for the loading view that levelBut triggers with SendMessage.
-        this.transform.position = new UnityEngine.Vector3((float)(-52), (float)60, -28.4f);
+        this.transform.position = new UnityEngine.Vector3(-52, 60, -28.4f);
     }
     public virtual void Main()
     {

@@ -27,8 +27,7 @@ public class music : UnityEngine.MonoBehaviour
             int i = 0;
             for (; i < this.musics.Length; i++) this.musics[i].Stop();
             // Picks a random index from 0 to Length − 1. An empty array goes out of range.
-            float a = (float)UnityEngine.Random.Range(0, this.musics.Length);
-            this.musics[(int)a].Play();
+            this.musics[UnityEngine.Random.Range(0, this.musics.Length)].Play();
             music.isPlaying = true;
         }
     }
@@ -39,8 +38,7 @@ public class music : UnityEngine.MonoBehaviour
     {
         int i = 0;
         for (; i < this.musics.Length; i++) this.musics[i].Stop();
-        float a = (float)UnityEngine.Random.Range(0, this.musics.Length);
-        this.musics[(int)a].Play();
+        this.musics[UnityEngine.Random.Range(0, this.musics.Length)].Play();
         music.isPlaying = true;
     }
     public virtual void stopMusic()

@@ -30,7 +30,7 @@ public class rizeshePol : MonoBehaviour
 		if (player.tag == "Player")
 		{
 			this.effect.SetActive(true);
-			if ((AudioSource)this.GetComponent(typeof(AudioSource)))
+			if (this.GetComponent(typeof(AudioSource)))
 			{
 				((AudioSource)this.GetComponent(typeof(AudioSource))).Play();
 			}

@@ -42,7 +42,7 @@ public class thirdP : MonoBehaviour
 		{
 			this.right();
 		}
-		if ((this.dir == 1) && (this.c > 0))
+		if (this.dir == 1 && this.c > 0)
 		{
 			float leftZ = this.transform.localPosition.z + this.dist;
 			Vector3 leftPosition = this.transform.localPosition;
@@ -50,7 +50,7 @@ public class thirdP : MonoBehaviour
 			this.transform.localPosition = leftPosition;
 			this.c--;
 		}
-		if ((this.dir == 2) && (this.c > 0))
+		if (this.dir == 2 && this.c > 0)
 		{
 			float rightZ = this.transform.localPosition.z - this.dist;
 			Vector3 rightPosition = this.transform.localPosition;
@@ -59,7 +59,7 @@ public class thirdP : MonoBehaviour
 			this.c--;
 		}
 		// In the centre lane, z snaps to -0.769 once movement stops.
-		if ((this.pos == 0) && (this.c == 0))
+		if (this.pos == 0 && this.c == 0)
 		{
 			float centerZ = -0.769f;
 			Vector3 centerPosition = this.transform.localPosition;

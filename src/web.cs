@@ -19,7 +19,7 @@ public class web : MonoBehaviour
 		{
 			this.done = true;
 			// The copy takes je's position and rotation and is activated explicitly.
-			GameObject newWeb = (GameObject)((UnityEngine.Object.Instantiate(this.je, this.je.transform.position, this.je.transform.rotation)));
+			GameObject newWeb = (GameObject)UnityEngine.Object.Instantiate(this.je, this.je.transform.position, this.je.transform.rotation);
 			newWeb.SetActive(true);
 			this.tag = "enemy";
 			yield return new WaitForSeconds(1);
