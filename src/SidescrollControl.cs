@@ -316,13 +316,13 @@ public class SidescrollControl : MonoBehaviour
 	public IEnumerator emitSpellR()
 	{
 		yield return new WaitForSeconds(0.4f);
-		GameObject spell = (GameObject)Instantiate(spellEffectR, swordTransform.position, transform.rotation);
+		Instantiate(spellEffectR, swordTransform.position, transform.rotation);
 	}
 	
 	public IEnumerator emitSpellL()
 	{
 		yield return new WaitForSeconds(0.4f);
-		GameObject spell = (GameObject)Instantiate(spellEffectL, swordTransform.position, transform.rotation);
+		Instantiate(spellEffectL, swordTransform.position, transform.rotation);
 	}
 	
 	public bool isMi = true;

@@ -25,9 +25,8 @@ public class achEnable : MonoBehaviour
 	{
 		if (this.transform.localScale.x < this.targetLocalScaleX)
 		{
-			float newScaleX = (this.transform.localScale.x + (Time.deltaTime * this.speed));
 			Vector3 scale = this.transform.localScale;
-			scale.x = newScaleX;
+			scale.x += Time.deltaTime * this.speed;
 			this.transform.localScale = scale;
 		}
 		else

@@ -33,9 +33,8 @@ public class breakDown : MonoBehaviour
             {
                 // At 0.05 per frame a full fade takes about 20 frames, so its speed depends on
                 // frame rate.
-                float alpha = layerUp.color.a - 0.05f;
                 Color color = layerUp.color;
-                color.a = alpha;
+                color.a -= 0.05f;
                 layerUp.color = color;
             }
         // The check is guarded because layerUp may have been destroyed.
@@ -45,9 +44,8 @@ public class breakDown : MonoBehaviour
         if (doFadeIn)
             if (!(layerBlack.color.a >= 1))
             {
-                float alpha = layerBlack.color.a + 0.05f;
                 Color color = layerBlack.color;
-                color.a = alpha;
+                color.a += 0.05f;
                 layerBlack.color = color;
             }
         if (doFadeIn)
@@ -57,9 +55,8 @@ public class breakDown : MonoBehaviour
     
     public virtual void OnTriggerEnter(Collider player)
     {
-        bool swiping = true;
         // It breaks only while the player is swiping.
-        if (player.tag == "Player" && controller.isSwiping == swiping)
+        if (player.tag == "Player" && controller.isSwiping)
         {
             // With takhteh set, the door still opens but the layers do not fade.
             if (!takhteh)

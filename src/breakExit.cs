@@ -26,9 +26,8 @@ public class breakExit : MonoBehaviour
         if (doFadeIn)
             if (!(layerUp.color.a >= 1))
             {
-                float alpha = layerUp.color.a + 0.05f;
                 Color color = layerUp.color;
-                color.a = alpha;
+                color.a += 0.05f;
                 layerUp.color = color;
             }
         // Unlike breakDown, these checks are not guarded, so both renderers must be assigned.
@@ -37,9 +36,8 @@ public class breakExit : MonoBehaviour
         if (doFadeOut)
             if (!(layerBlack.color.a <= 0))
             {
-                float alpha = layerBlack.color.a - 0.05f;
                 Color color = layerBlack.color;
-                color.a = alpha;
+                color.a -= 0.05f;
                 layerBlack.color = color;
             }
         if (!(layerBlack.color.a > 0))

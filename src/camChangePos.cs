@@ -41,8 +41,6 @@ public class camChangePos : MonoBehaviour
             camSmooth.smoothTime = 0.6f;
             Vector3 aimPos = camAim.localPosition;
             aimPos.x = posX;
-            camAim.localPosition = aimPos;
-            aimPos = camAim.localPosition;
             aimPos.y = posY;
             camAim.localPosition = aimPos;
         }

@@ -32,9 +32,8 @@ public class changeDir : MonoBehaviour
                 // on the right side.
                 if (!(camAim.localPosition.x >= 0))
                 {
-                    float flippedX = camAim.localPosition.x * -1;
                     Vector3 aimPos = camAim.localPosition;
-                    aimPos.x = flippedX;
+                    aimPos.x *= -1;
                     camAim.localPosition = aimPos;
                 }
             }
@@ -43,9 +42,8 @@ public class changeDir : MonoBehaviour
                 controller.changeDirToBackward();
                 if (!(camAim.localPosition.x <= 0))
                 {
-                    float flippedX = camAim.localPosition.x * -1;
                     Vector3 aimPos = camAim.localPosition;
-                    aimPos.x = flippedX;
+                    aimPos.x *= -1;
                     camAim.localPosition = aimPos;
                 }
             }

@@ -49,8 +49,7 @@ public class deathTrigger : MonoBehaviour
         }
 
         controller = (SidescrollControl) GetComponent("SidescrollControl");
-        character =
-            (CharacterController) GetComponent(typeof (CharacterController));
+        character = (CharacterController) GetComponent(typeof (CharacterController));
         // The spawn position is the first checkpoint; reborn() teleports here.
         checkX = transform.position.x;
         checkY = transform.position.y;
@@ -73,19 +72,11 @@ public class deathTrigger : MonoBehaviour
         newBlood2.SetActive(true);
         GetComponent<BoxCollider>().isTrigger = false;
         GetComponent<Rigidbody>().useGravity = true;
-        yield
-            return
-                new
-                    WaitForSeconds(2);
+        yield return new WaitForSeconds(2);
         // Restores normal time scale and resets gravity to straight down at -9.8 before the save
         // prompt, in case it was changed during play.
         Time.timeScale = 1;
-        Vector3 gravity = Physics.gravity;
-        gravity.x = 0;
-        Physics.gravity = gravity;
-        gravity = Physics.gravity;
-        gravity.y = -9.8f;
-        Physics.gravity = gravity;
+        Physics.gravity = new Vector3(0, -9.8f, Physics.gravity.z);
         saveUi.SetActive(true);
     }
 
@@ -109,18 +100,10 @@ public class deathTrigger : MonoBehaviour
             // passing through it.
             GetComponent<Rigidbody>().useGravity = true;
             GetComponent<BoxCollider>().isTrigger = false;
-            yield
-                return
-                    new
-                        WaitForSeconds(2);
+            yield return new WaitForSeconds(2);
             saveUi.SetActive(true);
             Time.timeScale = 1;
-            Vector3 gravity = Physics.gravity;
-            gravity.x = 0;
-            Physics.gravity = gravity;
-            gravity = Physics.gravity;
-            gravity.y = -9.8f;
-            Physics.gravity = gravity;
+            Physics.gravity = new Vector3(0, -9.8f, Physics.gravity.z);
         }
 
         if (enemy.tag == "enemy" && !done)
@@ -136,17 +119,9 @@ public class deathTrigger : MonoBehaviour
             newBlood2.SetActive(true);
             GetComponent<BoxCollider>().isTrigger = false;
             GetComponent<Rigidbody>().useGravity = true;
-            yield
-                return
-                    new
-                        WaitForSeconds(2);
+            yield return new WaitForSeconds(2);
             Time.timeScale = 1;
-            Vector3 gravity = Physics.gravity;
-            gravity.x = 0;
-            Physics.gravity = gravity;
-            gravity = Physics.gravity;
-            gravity.y = -9.8f;
-            Physics.gravity = gravity;
+            Physics.gravity = new Vector3(0, -9.8f, Physics.gravity.z);
             saveUi.SetActive(true);
         }
 
@@ -162,20 +137,12 @@ public class deathTrigger : MonoBehaviour
             camSmooth.yFollow = false;
             if (camSmooth3rd)
                 camSmooth3rd.yFollow = false;
-            yield
-                return
-                    new
-                        WaitForSeconds(0.5f);
+            yield return new WaitForSeconds(0.5f);
             // The controller stays enabled during the fall wait, so it is only switched off after
             // the delay.
             controller.enabled = false;
             Time.timeScale = 1;
-            Vector3 gravity = Physics.gravity;
-            gravity.x = 0;
-            Physics.gravity = gravity;
-            gravity = Physics.gravity;
-            gravity.y = -9.8f;
-            Physics.gravity = gravity;
+            Physics.gravity = new Vector3(0, -9.8f, Physics.gravity.z);
             saveUi.SetActive(true);
         }
     }
@@ -195,17 +162,9 @@ public class deathTrigger : MonoBehaviour
             newBlood2.SetActive(true);
             GetComponent<BoxCollider>().isTrigger = false;
             GetComponent<Rigidbody>().useGravity = true;
-            yield
-                return
-                    new
-                        WaitForSeconds(2);
+            yield return new WaitForSeconds(2);
             Time.timeScale = 1;
-            Vector3 gravity = Physics.gravity;
-            gravity.x = 0;
-            Physics.gravity = gravity;
-            gravity = Physics.gravity;
-            gravity.y = -9.8f;
-            Physics.gravity = gravity;
+            Physics.gravity = new Vector3(0, -9.8f, Physics.gravity.z);
             saveUi.SetActive(true);
         }
     }
@@ -248,17 +207,8 @@ public class deathTrigger : MonoBehaviour
         if (GameObject.Find("GPG"))
             GameObject.Find("GPG").SendMessage("UnlockAchievement", "YOUR_ACHIEVEMENT_ID");
         saveUi.SetActive(false);
-        GameObject eff;
-        Vector3 position = transform.position;
-        position.x = checkX;
-        transform.position = position;
-        position = transform.position;
-        position.y = checkY;
-        transform.position = position;
-        position = transform.position;
-        position.z = checkZ;
-        transform.position = position;
-        eff = (GameObject) Instantiate(respawnEffect, respawnEffect.transform.position,
+        transform.position = new Vector3(checkX, checkY, checkZ);
+        GameObject eff = (GameObject) Instantiate(respawnEffect, respawnEffect.transform.position,
             respawnEffect.transform.rotation);
         eff.SetActive(true);
         animator.CrossFade("swordStance", 0);

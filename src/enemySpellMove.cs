@@ -32,13 +32,9 @@ public class enemySpellMove : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 position = this.transform.localPosition;
         // Mixes local position with the player's world position, so the aim holds only when the
         // spell has no offset parent.
-        position.x = this.transform.localPosition.x - this.moveX * UnityEngine.Time.deltaTime * this.speed;
-        this.transform.localPosition = position;
-        position = this.transform.localPosition;
-        position.y = this.transform.localPosition.y - this.moveY * UnityEngine.Time.deltaTime * this.speed;
-        this.transform.localPosition = position;
-        position = this.transform.localPosition;
-        position.z = this.transform.localPosition.z - this.moveZ * UnityEngine.Time.deltaTime * this.speed;
+        position.x -= this.moveX * UnityEngine.Time.deltaTime * this.speed;
+        position.y -= this.moveY * UnityEngine.Time.deltaTime * this.speed;
+        position.z -= this.moveZ * UnityEngine.Time.deltaTime * this.speed;
         this.transform.localPosition = position;
     }
     public virtual void Main()

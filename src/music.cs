@@ -24,8 +24,7 @@ public class music : UnityEngine.MonoBehaviour
     {
         if (!music.isPlaying)
         {
-            int i = 0;
-            for (; i < this.musics.Length; i++) this.musics[i].Stop();
+            for (int i = 0; i < this.musics.Length; i++) this.musics[i].Stop();
             // Picks a random index from 0 to Length − 1. An empty array goes out of range.
             this.musics[UnityEngine.Random.Range(0, this.musics.Length)].Play();
             music.isPlaying = true;
@@ -36,8 +35,7 @@ public class music : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void playNewMusic()
     {
-        int i = 0;
-        for (; i < this.musics.Length; i++) this.musics[i].Stop();
+        for (int i = 0; i < this.musics.Length; i++) this.musics[i].Stop();
         this.musics[UnityEngine.Random.Range(0, this.musics.Length)].Play();
         music.isPlaying = true;
     }

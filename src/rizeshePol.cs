@@ -16,9 +16,8 @@ public class rizeshePol : MonoBehaviour
 	{
 		if (this.doFall)
 		{
-			float newY = this.transform.localPosition.y - (Time.deltaTime * 20);
 			Vector3 position = this.transform.localPosition;
-			position.y = newY;
+			position.y -= Time.deltaTime * 20;
 			this.transform.localPosition = position;
 		}
 	}
@@ -26,7 +25,7 @@ public class rizeshePol : MonoBehaviour
 	/// Runs as a coroutine and reacts only to colliders tagged Player.
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter(Collider player)
-	{{
+	{
 		if (player.tag == "Player")
 		{
 			this.effect.SetActive(true);
@@ -40,7 +39,7 @@ public class rizeshePol : MonoBehaviour
 			// Removal comes 0.7 s after falling starts, about 14 units lower.
 			UnityEngine.Object.Destroy(this.gameObject, 0.7f);
 		}
-	}}
+	}
 	public virtual void Main()
 	{
 	}

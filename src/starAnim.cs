@@ -31,8 +31,6 @@ public void OnEnable () {
 
 Vector3 scale = rect.localScale;
 scale.x = 6;
-rect.localScale = scale;
-scale = rect.localScale;
 scale.y = 6;
 rect.localScale = scale;
 Color color = image.color;

@@ -57,14 +57,10 @@ public class starEnable : MonoBehaviour {
 	/// </summary>
 	IEnumerator doEffect () {
 		
-		GameObject ef = (GameObject) Instantiate(effect, transform.position, Quaternion.identity);
+		Instantiate(effect, transform.position, Quaternion.identity);
 		
-		int temp;
-		
-		
-		temp = 1;
 		Color color1 = sprite.color;
-		color1.a = temp;
+		color1.a = 1;
 		sprite.color = color1;
 		
 		

@@ -44,26 +44,23 @@ public class thirdP : MonoBehaviour
 		}
 		if (this.dir == 1 && this.c > 0)
 		{
-			float leftZ = this.transform.localPosition.z + this.dist;
 			Vector3 leftPosition = this.transform.localPosition;
-			leftPosition.z = leftZ;
+			leftPosition.z += this.dist;
 			this.transform.localPosition = leftPosition;
 			this.c--;
 		}
 		if (this.dir == 2 && this.c > 0)
 		{
-			float rightZ = this.transform.localPosition.z - this.dist;
 			Vector3 rightPosition = this.transform.localPosition;
-			rightPosition.z = rightZ;
+			rightPosition.z -= this.dist;
 			this.transform.localPosition = rightPosition;
 			this.c--;
 		}
 		// In the centre lane, z snaps to -0.769 once movement stops.
 		if (this.pos == 0 && this.c == 0)
 		{
-			float centerZ = -0.769f;
 			Vector3 centerPosition = this.transform.localPosition;
-			centerPosition.z = centerZ;
+			centerPosition.z = -0.769f;
 			this.transform.localPosition = centerPosition;
 		}
 	}

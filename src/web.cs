@@ -14,8 +14,8 @@ public class web : MonoBehaviour
 	{
 	}
 	public virtual IEnumerator OnTriggerEnter(Collider player)
-	{{
-		if (player.tag == "Player" && !(this.done))
+	{
+		if (player.tag == "Player" && !this.done)
 		{
 			this.done = true;
 			// The copy takes je's position and rotation and is activated explicitly.
@@ -26,13 +26,12 @@ public class web : MonoBehaviour
 			// The trap can fire again one second later.
 			this.done = false;
 		}
-	}}
+	}
 	public virtual void Update()
 	{
 		// Tracks enemyTransform each frame, 0.8 lower on x.
-		float newX = this.enemyTransform.localPosition.x - 0.8f;
 		Vector3 position = this.transform.localPosition;
-		position.x = newX;
+		position.x = this.enemyTransform.localPosition.x - 0.8f;
 		this.transform.localPosition = position;
 	}
 	public virtual void Main()

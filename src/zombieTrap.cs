@@ -13,15 +13,15 @@ public class zombieTrap : MonoBehaviour
 	{
 	}
 	public virtual IEnumerator OnTriggerEnter(Collider player)
-	{{
-		if (player.tag == "Player" && !(this.done))
+	{
+		if (player.tag == "Player" && !this.done)
 		{
 			// done is never cleared, so only the first player contact activates the zombie.
 			this.done = true;
 			this.zombie.SetActive(true);
 			yield return new WaitForSeconds(1);
 		}
-	}}
+	}
 	public virtual void Main()
 	{
 	}
