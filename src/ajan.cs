@@ -5,11 +5,6 @@ public class ajan : MonoBehaviour
 {
     public Transform gheysarTransform;
     
-    
-    public ajan()
-    {
-    }
-    
     public virtual void Start()
     {
     }

@@ -12,11 +12,6 @@ public class arreMove : MonoBehaviour
     public bool move;
     private Transform arre;
     
-    
-    public arreMove()
-    {
-    }
-    
     public virtual void Start()
     {
         move = false;

@@ -12,11 +12,6 @@ public class boshkehKiller : MonoBehaviour
     private GameObject boshkeh;
     private bool move;
     
-    
-    public boshkehKiller()
-    {
-    }
-    
     public virtual void Start()
     {
         move = false;

@@ -13,11 +13,6 @@ public class breakDown : MonoBehaviour
     public BoxCollider doorCollider;
     public bool takhteh;
     
-    
-    public breakDown()
-    {
-    }
-    
     public virtual void Start()
     {
         doFadeOut = false;

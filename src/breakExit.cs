@@ -8,11 +8,6 @@ public class breakExit : MonoBehaviour
     private bool doFadeIn;
     private bool doFadeOut;
     
-    
-    public breakExit()
-    {
-    }
-    
     public virtual void Start()
     {
         doFadeIn = false;

@@ -10,11 +10,6 @@ public class camChangePos : MonoBehaviour
     private bool got;
     private SmoothFollow2D camSmooth;
     
-    
-    public camChangePos()
-    {
-    }
-    
     public virtual void Start()
     {
         camAim = GameObject.Find("camSmoothAim").transform;

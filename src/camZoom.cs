@@ -9,11 +9,6 @@ public class camZoom : MonoBehaviour
     private int currentFov;
     public int speed;
     
-    
-    public camZoom()
-    {
-    }
-    
     public virtual void Start()
     {
         currentFov = (int)Camera.main.fieldOfView;

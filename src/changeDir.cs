@@ -9,11 +9,6 @@ public class changeDir : MonoBehaviour
     private Transform camAim;
     private bool changed;
     
-    
-    public changeDir()
-    {
-    }
-    
     public virtual void Start()
     {
         camAim = GameObject.Find("camSmoothAim").transform;

@@ -6,11 +6,6 @@ public class coin : MonoBehaviour
     private AudioSource coinAudio;
     private hudManager hud;
     
-    
-    public coin()
-    {
-    }
-    
     public virtual void Start()
     {
         coinAudio = (AudioSource)GameObject.Find("audioCoin").GetComponent(typeof(AudioSource));

@@ -6,11 +6,6 @@ public class coin2 : MonoBehaviour
     private AudioSource coinAudio;
     private hudManager hud;
     
-    
-    public coin2()
-    {
-    }
-    
     public virtual void Start()
     {
         coinAudio = (AudioSource)GameObject.Find("audioCoin").GetComponent(typeof(AudioSource));

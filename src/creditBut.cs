@@ -8,11 +8,6 @@ public class creditBut : MonoBehaviour
     public Animator familAnim;
     public GameObject returnBut;
     
-    
-    public creditBut()
-    {
-    }
-    
     public virtual void Update()
     {
         if (Input.GetMouseButtonUp(0))

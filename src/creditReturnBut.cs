@@ -8,11 +8,6 @@ public class creditReturnBut : MonoBehaviour
     public Animator familAnim;
     public GameObject returnBut;
     
-    
-    public creditReturnBut()
-    {
-    }
-    
     public virtual void Update()
     {
         if (Input.GetMouseButtonUp(0))

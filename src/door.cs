@@ -17,11 +17,6 @@ public class door : MonoBehaviour
     public AudioSource doorAudio;
     private float random;
     
-    
-    public door()
-    {
-    }
-    
     /// <summary>
     /// Runs as a coroutine, so a second entry during the two-second sequence starts another copy
     /// only if another key is left.

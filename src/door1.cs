@@ -10,11 +10,6 @@ public class door1 : MonoBehaviour
     public GameObject player;
     public Transform respawn;
     
-    
-    public door1()
-    {
-    }
-    
     public virtual void Start()
     {
     }

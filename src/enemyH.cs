@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System;
-using System.Collections.Generic;
 
 /// <summary>
 /// Enemy that patrols along its parent's local x and y, takes hits while the player can kill, kills
@@ -216,8 +215,5 @@ public class enemyH : UnityEngine.MonoBehaviour
         this.manager.GetPoint(this.bonusPoints);
         // This destroys only the component, not the GameObject, so the body stays in the scene.
         UnityEngine.Object.Destroy(this);
-    }
-    public virtual void Main()
-    {
     }
 }

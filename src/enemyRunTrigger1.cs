@@ -10,9 +10,6 @@ public class enemyRunTrigger1 : UnityEngine.MonoBehaviour
     public UnityEngine.BoxCollider enemyCollider;
     public bool comesFromOut;
     private bool done;
-    public enemyRunTrigger1()
-    {
-    }
     public virtual void Start()
     {
         // Enemies that come from off screen stay hidden until the trigger fires.
@@ -27,8 +24,5 @@ public class enemyRunTrigger1 : UnityEngine.MonoBehaviour
             if (this.enemyCollider) this.enemyCollider.enabled = true;
             this.done = true;
         }
-    }
-    public virtual void Main()
-    {
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 [Serializable]
 public class enemySpell : UnityEngine.MonoBehaviour
@@ -9,9 +8,6 @@ public class enemySpell : UnityEngine.MonoBehaviour
     public UnityEngine.Transform startTransform;
     private bool done;
     public UnityEngine.Animation enemyAnim;
-    public enemySpell()
-    {
-    }
     public virtual void Start()
     {
     }
@@ -33,8 +29,5 @@ public class enemySpell : UnityEngine.MonoBehaviour
             this.enemyAnim.CrossFade("walk", 0);
             this.done = false;
         }
-    }
-    public virtual void Main()
-    {
     }
 }

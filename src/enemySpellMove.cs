@@ -37,7 +37,4 @@ public class enemySpellMove : UnityEngine.MonoBehaviour
         position.z -= this.moveZ * UnityEngine.Time.deltaTime * this.speed;
         this.transform.localPosition = position;
     }
-    public virtual void Main()
-    {
-    }
 }

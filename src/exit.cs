@@ -12,11 +12,6 @@ public class exit : MonoBehaviour
     public AudioSource familAudio3;
     private float random;
     
-    
-    public exit()
-    {
-    }
-    
     public virtual void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))

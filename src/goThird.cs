@@ -12,9 +12,6 @@ public class goThird : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject cam1;
     public UnityEngine.GameObject cam2;
     public mCamRot cam2Rotate;
-    public goThird()
-    {
-    }
     public virtual void Start()
     {
     }
@@ -30,8 +27,5 @@ public class goThird : UnityEngine.MonoBehaviour
             this.cam2.SetActive(true);
             this.done = true;
         }
-    }
-    public virtual void Main()
-    {
     }
 }

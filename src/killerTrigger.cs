@@ -12,8 +12,4 @@
             // ever starting.
             if (player.name == "Player") killerMove.enabled = true;
         }
-    
-        public void Main()
-        {
-        }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 [Serializable]
 public class levelBut : UnityEngine.MonoBehaviour
@@ -15,9 +14,6 @@ public class levelBut : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject loading;
     public UnityEngine.AudioSource sfx;
     public int targetMedal;
-    public levelBut()
-    {
-    }
     public virtual void Start()
     {
         this.sfx = (UnityEngine.AudioSource)UnityEngine.GameObject.Find("buttonSfx1").GetComponent(typeof(UnityEngine.AudioSource));
@@ -56,8 +52,5 @@ public class levelBut : UnityEngine.MonoBehaviour
         // manager, SidescrollControl and the end menu read the chosen level from "currentLevel".
         UnityEngine.PlayerPrefs.SetInt("currentLevel", this.num);
         UnityEngine.Application.LoadLevel(this.level);
-    }
-    public virtual void Main()
-    {
     }
 }

@@ -3,9 +3,6 @@ using System;
 [Serializable]
 public class mCamRot : UnityEngine.MonoBehaviour
 {
-    public mCamRot()
-    {
-    }
     public virtual void Start()
     {
     }
@@ -13,8 +10,5 @@ public class mCamRot : UnityEngine.MonoBehaviour
     {
         // Turns the menu camera at 1 degree per second.
         this.transform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * 1);
-    }
-    public virtual void Main()
-    {
     }
 }

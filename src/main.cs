@@ -4,9 +4,6 @@ using System;
 public class main : UnityEngine.MonoBehaviour
 {
     public UnityEngine.AudioSource sfx;
-    public main()
-    {
-    }
     public virtual void Start()
     {
         this.sfx = (UnityEngine.AudioSource)UnityEngine.GameObject.Find("buttonSfx1").GetComponent(typeof(UnityEngine.AudioSource));
@@ -17,8 +14,5 @@ public class main : UnityEngine.MonoBehaviour
         // The scene switch happens in the same frame as Play, so the click sound keeps playing
         // only if its source survives the load.
         UnityEngine.Application.LoadLevel("map");
-    }
-    public virtual void Main()
-    {
     }
 }

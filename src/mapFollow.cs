@@ -5,9 +5,6 @@ public class mapFollow : UnityEngine.MonoBehaviour
 {
     public UnityEngine.Vector3[] poses;
     public int current;
-    public mapFollow()
-    {
-    }
     public virtual void Start()
     {
         this.current = UnityEngine.PlayerPrefs.GetInt("nextlevel");
@@ -41,8 +38,5 @@ public class mapFollow : UnityEngine.MonoBehaviour
     {
         // Fixed camera spot for the loading view that levelBut triggers with SendMessage.
         this.transform.position = new UnityEngine.Vector3(-52, 60, -28.4f);
-    }
-    public virtual void Main()
-    {
     }
 }

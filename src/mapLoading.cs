@@ -4,9 +4,6 @@ using System;
 public class mapLoading : UnityEngine.MonoBehaviour
 {
     public UnityEngine.TextMesh textName;
-    public mapLoading()
-    {
-    }
     public virtual void Start()
     {
     }
@@ -16,8 +13,5 @@ public class mapLoading : UnityEngine.MonoBehaviour
     public virtual void getNameText(string name)
     {
         this.textName.text = name;
-    }
-    public virtual void Main()
-    {
     }
 }

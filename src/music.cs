@@ -10,9 +10,6 @@ public class music : UnityEngine.MonoBehaviour
     /// </summary>
     [NonSerialized]
     public static bool isPlaying;
-    public music()
-    {
-    }
     public virtual void Start()
     {
         // Keeps this music object across scene loads, so the track does not restart.
@@ -43,8 +40,5 @@ public class music : UnityEngine.MonoBehaviour
     {
         for (int i = 0; i < this.musics.Length; i++) this.musics[i].Stop();
         music.isPlaying = false;
-    }
-    public virtual void Main()
-    {
     }
 }

@@ -1,14 +1,10 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 [System.Serializable]
 public class rizeshePol : MonoBehaviour
 {
 	public GameObject effect;
 	public bool doFall;
-	public rizeshePol()
-	{
-	}
 	public virtual void Start()
 	{
 	}
@@ -39,8 +35,5 @@ public class rizeshePol : MonoBehaviour
 			// Removal comes 0.7 s after falling starts, about 14 units lower.
 			UnityEngine.Object.Destroy(this.gameObject, 0.7f);
 		}
-	}
-	public virtual void Main()
-	{
 	}
 }

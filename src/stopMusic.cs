@@ -2,15 +2,9 @@ using UnityEngine;
 [System.Serializable]
 public class stopMusic : MonoBehaviour
 {
-	public stopMusic()
-	{
-	}
 	public virtual void Start()
 	{
 		// Throws if no object named "+SFX" exists when this starts.
 		GameObject.Find("+SFX").SendMessage("stopMusic");
-	}
-	public virtual void Main()
-	{
 	}
 }

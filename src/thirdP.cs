@@ -64,7 +64,4 @@ public class thirdP : MonoBehaviour
 			this.transform.localPosition = centerPosition;
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -1,15 +1,11 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 [System.Serializable]
 public class web : MonoBehaviour
 {
 	public GameObject je;
 	public Transform enemyTransform;
 	private bool done;
-	public web()
-	{
-	}
 	public virtual void Start()
 	{
 	}
@@ -33,8 +29,5 @@ public class web : MonoBehaviour
 		Vector3 position = this.transform.localPosition;
 		position.x = this.enemyTransform.localPosition.x - 0.8f;
 		this.transform.localPosition = position;
-	}
-	public virtual void Main()
-	{
 	}
 }

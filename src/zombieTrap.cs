@@ -1,14 +1,10 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 [System.Serializable]
 public class zombieTrap : MonoBehaviour
 {
 	public GameObject zombie;
 	private bool done;
-	public zombieTrap()
-	{
-	}
 	public virtual void Start()
 	{
 	}
@@ -21,8 +17,5 @@ public class zombieTrap : MonoBehaviour
 			this.zombie.SetActive(true);
 			yield return new WaitForSeconds(1);
 		}
-	}
-	public virtual void Main()
-	{
 	}
 }
