@@ -24,11 +24,11 @@ public class SidescrollControl : MonoBehaviour
 	public Animation charAnimator;
 	public Transform charTransform;
 	
-	private float startTime = 0;
-	private float pastTime = 0;
+	private float spellStartTime = 0;
+	private float spellLastTime = 0;
 	
-	private float startTime2 = 0;
-	private float pastTime2 = 0;
+	private float attackStartTime = 0;
+	private float attackLastTime = 0;
 	
 	public AudioSource sfxJump;
 	public AudioSource sfxSword;
@@ -43,8 +43,8 @@ public class SidescrollControl : MonoBehaviour
 	public bool isWallJumping;
 	int wallJumpCounter;
 	
-	private float x1;
-	private float x2;
+	private float currentX;
+	private float lastX;
 	public bool idle;
 	
 	public GameObject startButton;
@@ -171,8 +171,8 @@ public class SidescrollControl : MonoBehaviour
 			deathTriggerCollider.center = new Vector3 (deathTriggerCollider.center.x, -0.5f, deathTriggerCollider.center.z);
 			
 			isAttacking = false;
-			startTime2 = 0;
-			pastTime2 = 1;
+			attackStartTime = 0;
+			attackLastTime = 1;
 		}
 	}
 	
@@ -454,8 +454,8 @@ public class SidescrollControl : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Puts pastTime2 at 1 and startTime2 at 0 so the next Update sees a gap over 0.6. That ends
-	/// any attack and restores normal gravity.
+	/// Puts attackLastTime at 1 and attackStartTime at 0 so the next Update sees a gap over 0.6.
+	/// That ends any attack and restores normal gravity.
 	/// </summary>
 	public void reset()
 	{
@@ -472,8 +472,8 @@ public class SidescrollControl : MonoBehaviour
 		
 		velocity = Vector3.zero;
 		
-		startTime2 = 0;
-		pastTime2 = 1;
+		attackStartTime = 0;
+		attackLastTime = 1;
 	}
 	
 	public void Start()
@@ -586,16 +586,16 @@ public class SidescrollControl : MonoBehaviour
 	{
 		// The character counts as idle when its x did not change since the last frame. This uses
 		// exact float equality, so any small drift reads as moving.
-		x1 = transform.localPosition.x;
+		currentX = transform.localPosition.x;
 		
-		if (x1 == x2)
+		if (currentX == lastX)
 		{
 			idle = true;
 		}
 		
 		else idle = false;
 		
-		x2 = transform.localPosition.x ;
+		lastX = transform.localPosition.x ;
 		
 		Vector3 move = Vector3.zero;
 		
@@ -726,48 +726,48 @@ public class SidescrollControl : MonoBehaviour
 			}
 		}
 	
-		// Spell timing: canSpell stamps startTime, and pastTime follows Time.time while spelling.
-		// After 0.7 seconds the spell ends and gravity goes back to -9.8.
+		// Spell timing: canSpell stamps spellStartTime, and spellLastTime follows Time.time while
+		// spelling. After 0.7 seconds the spell ends and gravity goes back to -9.8.
 		if (isSpelling == true)
-			pastTime = Time.time;
+			spellLastTime = Time.time;
 		
 		if (canSpell == true)
 		{
-			startTime = Time.time;
+			spellStartTime = Time.time;
 			canSpell = false;
 			
 			isSpelling = true;
 		}
 		
-		if (pastTime - startTime > 0.7f)
+		if (spellLastTime - spellStartTime > 0.7f)
 		{
 			isSpelling = false;
-			// Resetting pastTime keeps the gap at zero, so this block does not run again every
+			// Resetting spellLastTime keeps the gap at zero, so this block does not run again every
 			// frame.
-			pastTime = startTime;
+			spellLastTime = spellStartTime;
 			
 			Physics.gravity = new Vector3 (Physics.gravity.x, -9.8f, Physics.gravity.z);
 		}
 		
 		// The attack window works the same way over 0.6 seconds. canKill is true only inside it.
 		if (isAttacking == true)
-			pastTime2 = Time.time;
+			attackLastTime = Time.time;
 		
 		if (canAttack == true)
 		{
-			startTime2 = Time.time;
+			attackStartTime = Time.time;
 			canAttack = false;
 			
 			isAttacking = true;
 			canKill = true;
 		}
 		
-		if (pastTime2 - startTime2 > 0.6f)
+		if (attackLastTime - attackStartTime > 0.6f)
 		{
 			isAttacking = false;
 			canKill = false;
 			
-			pastTime2 = startTime2;
+			attackLastTime = attackStartTime;
 			
 			Physics.gravity = new Vector3 (Physics.gravity.x, -9.8f, Physics.gravity.z);
 		}

@@ -45,9 +45,9 @@ public class UiCamZoom : MonoBehaviour
 		doZoomIn = true;
 		newZoom = z;
 	}
-	public void zoomOut(float y)
+	public void zoomOut(float z)
 	{
 		doZoomOut = true;
-		newZoom = y;
+		newZoom = z;
 	}
 }

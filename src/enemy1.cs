@@ -33,7 +33,7 @@ public float dZ;
 
 public float dY;
 
-private float startZ;
+private float startX;
 
 private float startY;
 
@@ -89,7 +89,7 @@ playerDeathTrigger = (deathTrigger)GameObject.Find("Player").GetComponent("death
 this.manager = (manager)GameObject.Find("manager").GetComponent("manager");
 
 // Movement limits dZ and dY are measured from this start position.
-startZ = transform.localPosition.x;
+startX = transform.localPosition.x;
 
 startY = transform.localPosition.y;
 
@@ -281,7 +281,7 @@ if(move){
 
 
 // Forward motion stops once the local x offset reaches dZ; speedZ sign sets direction.
-if (Mathf.Abs (transform.localPosition.x-startZ)>= dZ) {
+if (Mathf.Abs (transform.localPosition.x-startX)>= dZ) {
 
 } else {
 
@@ -304,7 +304,7 @@ transform.Translate(Vector2.up * speedY * Time.deltaTime);
 
 
 // Idles only after both limits are reached.
-if(Mathf.Abs (transform.localPosition.y-startY)< dY || Mathf.Abs (transform.localPosition.x-startZ) <dZ){
+if(Mathf.Abs (transform.localPosition.y-startY)< dY || Mathf.Abs (transform.localPosition.x-startX) <dZ){
 
 anim.CrossFade("run", 0);
 

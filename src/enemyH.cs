@@ -17,7 +17,7 @@ public class enemyH : UnityEngine.MonoBehaviour
     public float speedY;
     public float dZ;
     public float dY;
-    private float startZ;
+    private float startX;
     private float startY;
     public UnityEngine.Animator anim;
     public UnityEngine.GameObject blood;
@@ -54,7 +54,7 @@ public class enemyH : UnityEngine.MonoBehaviour
         this.manager = (manager)UnityEngine.GameObject.Find("manager").GetComponent("manager");
         // Patrol limits are measured from the parent's starting local position, and Update moves
         // the parent rather than this object.
-        this.startZ = this.transform.parent.transform.localPosition.x;
+        this.startX = this.transform.parent.transform.localPosition.x;
         this.startY = this.transform.parent.transform.localPosition.y;
         this.anim.CrossFade(this.idleAnimName, 0);
         this.rg = this.GetComponent<UnityEngine.Rigidbody>();
@@ -159,7 +159,7 @@ public class enemyH : UnityEngine.MonoBehaviour
         {
             // Moves only while the horizontal distance from the start is under dZ. Movement is
             // along the negative of this object's right axis.
-            if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startZ) >= this.dZ))
+            if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startX) >= this.dZ))
                 this.transform.parent.transform.Translate(this.transform.right * -this.speedZ * UnityEngine.Time.deltaTime);
             // Vertical movement by speedY runs while the distance from the start is under dY.
             if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.y - this.startY) >= this.dY))
@@ -167,7 +167,7 @@ public class enemyH : UnityEngine.MonoBehaviour
             // Patrol ends, with a fade to Idle, only once both the x range dZ and the y range dY
             // are used up.
             if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.y - this.startY) < this.dY))
-                if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startZ) < this.dZ))
+                if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startX) < this.dZ))
                 {
                     this.anim.CrossFade("Idle", 0.3f);
                     this.move = false;

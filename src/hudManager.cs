@@ -31,11 +31,11 @@ public class hudManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds several coins at once; a negative s lowers the count.
+	/// Adds several coins at once; a negative count lowers the total.
 	/// </summary>
-	public void getCoin1s (int s)
+	public void getCoin1s (int count)
 	{
-		coin1 = coin1 + s;
+		coin1 = coin1 + count;
 		coinText.text = "" + coin1;
 	}
 

@@ -27,16 +27,16 @@ public class levelBut : UnityEngine.MonoBehaviour
         if (UnityEngine.PlayerPrefs.GetInt("nextlevel") >= this.num) this.@lock.SetActive(false);
         else ((UnityEngine.BoxCollider)this.gameObject.GetComponent(typeof(UnityEngine.BoxCollider))).enabled = false;
         if (UnityEngine.PlayerPrefs.GetInt("nextlevel") == this.num) this.effect.SetActive(true);
-        int a = 0;
+        int medals = 0;
         // Counts medals over levels 0 to 11. The button is disabled until the total reaches
         // targetMedal.
-        for (int b = 0; b < 12; b++)
+        for (int level = 0; level < 12; level++)
         {
-            a += UnityEngine.PlayerPrefs.GetInt("m1" + b);
-            a += UnityEngine.PlayerPrefs.GetInt("m2" + b);
-            a += UnityEngine.PlayerPrefs.GetInt("m3" + b);
+            medals += UnityEngine.PlayerPrefs.GetInt("m1" + level);
+            medals += UnityEngine.PlayerPrefs.GetInt("m2" + level);
+            medals += UnityEngine.PlayerPrefs.GetInt("m3" + level);
         }
-        if (a < this.targetMedal) ((UnityEngine.BoxCollider)this.gameObject.GetComponent(typeof(UnityEngine.BoxCollider))).enabled = false;
+        if (medals < this.targetMedal) ((UnityEngine.BoxCollider)this.gameObject.GetComponent(typeof(UnityEngine.BoxCollider))).enabled = false;
     }
     /// <summary>
     /// Tells followPoint to move to the loading view, then waits 1 s so the loading screen and

@@ -135,16 +135,16 @@ public class manager : MonoBehaviour {
 		
 	}
 	
-	public void GetPoint (int c) {
+	public void GetPoint (int amount) {
 		
-		points = points + c;
+		points = points + amount;
 		pointsText.text = string.Empty + points;
 		
 	}
 	
-	void GetTargetKills (int t) {
+	void GetTargetKills (int target) {
 		
-		totalKills = t;
+		totalKills = target;
 		
 	}
 	

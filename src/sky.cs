@@ -4,20 +4,20 @@ using UnityEngine;
 public class sky : MonoBehaviour {
 	
 	
-	float r;
+	float rotation;
 	
 	void Start () {
 		
 		Application.targetFrameRate = 60;
-		r = 0;
+		rotation = 0;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		
 		// Adds 0.02 per frame, about 1.2 per second at 60 fps. The value grows without bound.
-		r += .02f ;
-		RenderSettings.skybox.SetFloat("_Rotation", r);
+		rotation += .02f ;
+		RenderSettings.skybox.SetFloat("_Rotation", rotation);
 		
 	}
 }

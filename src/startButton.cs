@@ -10,7 +10,7 @@ public class startButton : MonoBehaviour
     public GameObject slideButton;
     public GameObject hc;
     public GameObject attackButton;
-    SidescrollControl c;
+    SidescrollControl controller;
     public GameObject pauseMenu;
     public GameObject pauseButton;
     public GameObject retryButton;
@@ -20,7 +20,7 @@ public class startButton : MonoBehaviour
 
     void Start()
     {
-    	c = GameObject.Find("Player").GetComponent("SidescrollControl") as SidescrollControl;
+    	controller = GameObject.Find("Player").GetComponent("SidescrollControl") as SidescrollControl;
     	player = GameObject.Find("Player");
     }
 
@@ -28,7 +28,7 @@ public class startButton : MonoBehaviour
     {
         // Player input stays off until the start button enables the controller, and the intro
         // object hc is hidden here.
-        c.enabled = true;
+        controller.enabled = true;
         jumpButton.SetActive(true);
         attackButton.SetActive(true);
         slideButton.SetActive(true);

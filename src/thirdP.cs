@@ -2,7 +2,7 @@ using UnityEngine;
 [System.Serializable]
 public class thirdP : MonoBehaviour
 {
-	private int c;
+	private int stepsLeft;
 	private int dir;
 	public float dist;
 	/// <summary>
@@ -19,7 +19,7 @@ public class thirdP : MonoBehaviour
 		{
 			this.dir = 1;
 			// 13 frames × 0.15 moves one lane, 1.95 units on z, counted per frame.
-			this.c = 13;
+			this.stepsLeft = 13;
 			this.pos--;
 		}
 	}
@@ -28,7 +28,7 @@ public class thirdP : MonoBehaviour
 		if (this.pos != 1)
 		{
 			this.dir = 2;
-			this.c = 13;
+			this.stepsLeft = 13;
 			this.pos++;
 		}
 	}
@@ -42,22 +42,22 @@ public class thirdP : MonoBehaviour
 		{
 			this.right();
 		}
-		if (this.dir == 1 && this.c > 0)
+		if (this.dir == 1 && this.stepsLeft > 0)
 		{
 			Vector3 leftPosition = this.transform.localPosition;
 			leftPosition.z += this.dist;
 			this.transform.localPosition = leftPosition;
-			this.c--;
+			this.stepsLeft--;
 		}
-		if (this.dir == 2 && this.c > 0)
+		if (this.dir == 2 && this.stepsLeft > 0)
 		{
 			Vector3 rightPosition = this.transform.localPosition;
 			rightPosition.z -= this.dist;
 			this.transform.localPosition = rightPosition;
-			this.c--;
+			this.stepsLeft--;
 		}
 		// In the centre lane, z snaps to -0.769 once movement stops.
-		if (this.pos == 0 && this.c == 0)
+		if (this.pos == 0 && this.stepsLeft == 0)
 		{
 			Vector3 centerPosition = this.transform.localPosition;
 			centerPosition.z = -0.769f;

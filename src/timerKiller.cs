@@ -13,13 +13,13 @@ public class timerKiller : MonoBehaviour
 	public float killerTime;
 	public float normalTime;
 
-	private bool z = true;
+	private bool running = true;
 
 	private bool killing = true;
 
 	IEnumerator Start()
 	{
-		while(z)
+		while(running)
 	    {
 	        if(killing)
 	        {
