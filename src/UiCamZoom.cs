@@ -20,7 +20,7 @@ public class UiCamZoom : MonoBehaviour
 	{
 		if(doZoomIn)
 		{
-			if(!(transform.localPosition.z >= newZoom))
+			if(transform.localPosition.z < newZoom)
 			{
 				transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z + 10 * Time.deltaTime);
 			}
@@ -29,7 +29,7 @@ public class UiCamZoom : MonoBehaviour
 
 		if(doZoomOut)
 		{
-			if(!(transform.localPosition.z <= newZoom))
+			if(transform.localPosition.z > newZoom)
 			{
 				transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z - 10 * Time.deltaTime);
 			}

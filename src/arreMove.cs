@@ -37,13 +37,13 @@ public class arreMove : MonoBehaviour
         // Nothing moves until the player enters the trigger.
         if (move)
         {
-            if (!(Mathf.Abs(arre.localPosition.x - startX) >= dX))
+            if (Mathf.Abs(arre.localPosition.x - startX) < dX)
                 arre.Translate(Vector2.right * speedX * Time.deltaTime);
-            if (!(Mathf.Abs(arre.localPosition.y - startY) >= dY))
+            if (Mathf.Abs(arre.localPosition.y - startY) < dY)
                 arre.Translate(Vector2.up * speedY * Time.deltaTime);
             // While either axis is still short of its distance, keep going; once both have reached
             // it, reverse.
-            if (!(Mathf.Abs(arre.localPosition.y - startY) >= dY))
+            if (Mathf.Abs(arre.localPosition.y - startY) < dY)
                 return;
             if (Mathf.Abs(arre.localPosition.x - startX) < dX)
                 return;

@@ -38,14 +38,14 @@ public class boshkehKiller : MonoBehaviour
         if (move)
         {
             // Here the whole object moves, unlike arreMove, which moves only its child.
-            if (!(Mathf.Abs(transform.localPosition.x - startX) >= dX))
+            if (Mathf.Abs(transform.localPosition.x - startX) < dX)
                 transform.Translate(Vector2.right * speedX * Time.deltaTime);
-            if (!(Mathf.Abs(transform.localPosition.y - startY) >= dY))
+            if (Mathf.Abs(transform.localPosition.y - startY) < dY)
                 transform.Translate(Vector2.up * speedY * Time.deltaTime);
             // Once both axes have covered dX and dY it stops for good: harmless tag, Animator
             // removed, script disabled.
-            if (!(Mathf.Abs(transform.localPosition.y - startY) < dY))
-                if (!(Mathf.Abs(transform.localPosition.x - startX) < dX))
+            if (Mathf.Abs(transform.localPosition.y - startY) >= dY)
+                if (Mathf.Abs(transform.localPosition.x - startX) >= dX)
                 {
                     ((Animator)boshkeh.GetComponent(typeof(Animator))).enabled = false;
                     boshkeh.tag = "Untagged";

@@ -24,7 +24,7 @@ public class breakDown : MonoBehaviour
     public virtual void Update()
     {
         if (doFadeOut)
-            if (!(layerUp.color.a <= 0))
+            if (layerUp.color.a > 0)
             {
                 // At 0.05 per frame a full fade takes about 20 frames, so its speed depends on
                 // frame rate.
@@ -34,17 +34,17 @@ public class breakDown : MonoBehaviour
             }
         // The check is guarded because layerUp may have been destroyed.
         if (layerUp)
-            if (!(layerUp.color.a > 0))
+            if (layerUp.color.a <= 0)
                 doFadeOut = false;
         if (doFadeIn)
-            if (!(layerBlack.color.a >= 1))
+            if (layerBlack.color.a < 1)
             {
                 Color color = layerBlack.color;
                 color.a += 0.05f;
                 layerBlack.color = color;
             }
         if (doFadeIn)
-            if (!(layerBlack.color.a < 1))
+            if (layerBlack.color.a >= 1)
                 doFadeIn = false;
     }
     

@@ -19,9 +19,9 @@ public class camZoom : MonoBehaviour
         if (doZoom)
         {
             // It moves by speed per second toward zoom, and the last step stops on zoom.
-            if (!(zoom <= Camera.main.fieldOfView))
+            if (zoom > Camera.main.fieldOfView)
                 Camera.main.fieldOfView = Mathf.Min(Camera.main.fieldOfView + speed * Time.deltaTime, zoom);
-            if (!(zoom >= Camera.main.fieldOfView))
+            if (zoom < Camera.main.fieldOfView)
                 Camera.main.fieldOfView = Mathf.Max(Camera.main.fieldOfView - speed * Time.deltaTime, zoom);
             if (zoom == Camera.main.fieldOfView)
                 doZoom = false;

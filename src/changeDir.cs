@@ -25,7 +25,7 @@ public class changeDir : MonoBehaviour
                 controller.changeDirToForward();
                 // It flips the aim offset to match the facing, leaving it alone if it is already
                 // on the right side.
-                if (!(camAim.localPosition.x >= 0))
+                if (camAim.localPosition.x < 0)
                 {
                     Vector3 aimPos = camAim.localPosition;
                     aimPos.x *= -1;
@@ -35,7 +35,7 @@ public class changeDir : MonoBehaviour
             if (dir == 2)
             {
                 controller.changeDirToBackward();
-                if (!(camAim.localPosition.x <= 0))
+                if (camAim.localPosition.x > 0)
                 {
                     Vector3 aimPos = camAim.localPosition;
                     aimPos.x *= -1;

@@ -41,11 +41,11 @@ public class chapter : MonoBehaviour
 			chaptersRect.anchoredPosition = new Vector2(chaptersRect.anchoredPosition.x + (centerPosX - chaptersRect.anchoredPosition.x) / 20 * Time.deltaTime * 120, chaptersRect.anchoredPosition.y);
 			// Width grows to at least 1500 and height to at least 625, at twice the width rate;
 			// only the height check stops the zoom.
-			if(!(rect.sizeDelta.x >= 1500))
+			if(rect.sizeDelta.x < 1500)
 			{
 				rect.sizeDelta = new Vector2(rect.sizeDelta.x + 16 * Time.deltaTime * 120, rect.sizeDelta.y);
 			}
-			if(!(rect.sizeDelta.y >= 625))
+			if(rect.sizeDelta.y < 625)
 			{
 				rect.sizeDelta = new Vector2(rect.sizeDelta.x, rect.sizeDelta.y + 8 * Time.deltaTime * 120);
 			}
@@ -55,11 +55,11 @@ public class chapter : MonoBehaviour
 		{
 			chaptersRect.anchoredPosition = new Vector2(chaptersRect.anchoredPosition.x + (startPosX - chaptersRect.anchoredPosition.x) / 20 * Time.deltaTime * 120, chaptersRect.anchoredPosition.y);
 			// Shrinks back to 500 by 250, using the same rates; only the height check ends it.
-			if(!(rect.sizeDelta.x <= 500))
+			if(rect.sizeDelta.x > 500)
 			{
 				rect.sizeDelta = new Vector2(rect.sizeDelta.x - 16 * Time.deltaTime * 120, rect.sizeDelta.y);
 			}
-			if(!(rect.sizeDelta.y <= 250))
+			if(rect.sizeDelta.y > 250)
 			{
 				rect.sizeDelta = new Vector2(rect.sizeDelta.x, rect.sizeDelta.y - 8 * Time.deltaTime * 120);
 			}

@@ -38,11 +38,11 @@ public class door : MonoBehaviour
             random = Random.value * 100;
             // The value is in [0,100], split in thirds: up to 33 plays sound 1, above 33 up to 66
             // plays sound 2, above 66 plays sound 3. Exactly one plays.
-            if (!(random > 33))
+            if (random <= 33)
                 doorAudio1.Play();
-            if (!(random > 66) && !(random <= 33))
+            if (random <= 66 && random > 33)
                 doorAudio2.Play();
-            if (!(random > 100) && !(random <= 66))
+            if (random <= 100 && random > 66)
                 doorAudio3.Play();
             yield return new WaitForSeconds(1.5f);
             dar.SetActive(true);

@@ -108,10 +108,10 @@ public class enemyH : UnityEngine.MonoBehaviour
                     // pushes harder. Facing left at speed above 4 gives 2 × attackForce to the
                     // left.
                     if (this.controller.isR)
-                        if (!(this.controller.speed <= 4)) this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * 1.7f);
+                        if (this.controller.speed > 4) this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * 1.7f);
                         else this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * 1.5f);
                     if (this.controller.isL)
-                        if (!(this.controller.speed <= 4)) this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * -2);
+                        if (this.controller.speed > 4) this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * -2);
                         else this.rg.AddForce(UnityEngine.Vector3.right * this.attackForce * -1.5f);
                     this.anim.CrossFade("Hit", 0);
                     this.life--;
@@ -159,15 +159,15 @@ public class enemyH : UnityEngine.MonoBehaviour
         {
             // Moves only while the horizontal distance from the start is under dZ. Movement is
             // along the negative of this object's right axis.
-            if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startX) >= this.dZ))
+            if (UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startX) < this.dZ)
                 this.transform.parent.transform.Translate(this.transform.right * -this.speedZ * UnityEngine.Time.deltaTime);
             // Vertical movement by speedY runs while the distance from the start is under dY.
-            if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.y - this.startY) >= this.dY))
+            if (UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.y - this.startY) < this.dY)
                 this.transform.parent.transform.Translate(UnityEngine.Vector3.up * this.speedY * UnityEngine.Time.deltaTime);
             // Patrol ends, with a fade to Idle, only once both the x range dZ and the y range dY
             // are used up.
-            if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.y - this.startY) < this.dY))
-                if (!(UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startX) < this.dZ))
+            if (UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.y - this.startY) >= this.dY)
+                if (UnityEngine.Mathf.Abs(this.transform.parent.transform.localPosition.x - this.startX) >= this.dZ)
                 {
                     this.anim.CrossFade("Idle", 0.3f);
                     this.move = false;

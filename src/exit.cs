@@ -30,11 +30,11 @@ public class exit : MonoBehaviour
         familAudio3.Stop();
         random = Random.value * 100;
         // Same thirds split as the door: 0 to 33, above 33 to 66, above 66 to 100.
-        if (!(random > 33))
+        if (random <= 33)
             exitAudio1.Play();
-        if (!(random > 66) && !(random <= 33))
+        if (random <= 66 && random > 33)
             exitAudio2.Play();
-        if (!(random > 100) && !(random <= 66))
+        if (random <= 100 && random > 66)
             exitAudio3.Play();
         yield return new WaitForSeconds(3);
         Application.Quit();

@@ -17,7 +17,7 @@ public class menuOpen : MonoBehaviour
 	{
 		// The step is 0.05 per frame whatever the frame rate, so it takes 20 frames, and it can
 		// overshoot 1 slightly.
-		if(!(rect.localScale.x >= 1)) rect.localScale = new Vector3(rect.localScale.x + 0.05f, rect.localScale.y, rect.localScale.z);
+		if(rect.localScale.x < 1) rect.localScale = new Vector3(rect.localScale.x + 0.05f, rect.localScale.y, rect.localScale.z);
 	}
 	void OnEnable ()
 	{

@@ -25,7 +25,7 @@ public class spriteFades : MonoBehaviour
 	{
 		if(doFadeOut)
 		{
-			if(!(sprite.color.a <= 0))
+			if(sprite.color.a > 0)
 			{
 				// Scaled so speed is per frame at 120 fps, e.g. 0.02 gives 2.4 alpha per second.
 				// The last step can go past 0 or 1.
@@ -34,7 +34,7 @@ public class spriteFades : MonoBehaviour
 		}
 		if(doFadeIn)
 		{
-			if(!(sprite.color.a >= 1))
+			if(sprite.color.a < 1)
 			{
 				sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sprite.color.a + speed * Time.deltaTime * 120);
 			}	    

@@ -26,14 +26,14 @@ public class uiFades : MonoBehaviour
 	{
 		if(doFadeOut)
 		{
-			if(!(uiImage.color.a <= 0))
+			if(uiImage.color.a > 0)
 			{
 				uiImage.color = new Color(uiImage.color.r, uiImage.color.g, uiImage.color.b, uiImage.color.a - speed * Time.deltaTime * 120);
 			}	    
 		}
 		if(doFadeIn)
 		{
-			if(!(uiImage.color.a >= 1))
+			if(uiImage.color.a < 1)
 			{
 				uiImage.color = new Color(uiImage.color.r, uiImage.color.g, uiImage.color.b, uiImage.color.a + speed * Time.deltaTime * 120);
 			}	    
@@ -41,7 +41,7 @@ public class uiFades : MonoBehaviour
 		if(doFadeIn)
 		{
 			// Content shows once alpha reaches 0.9 while fading in.
-			if(!(uiImage.color.a < 0.9f))
+			if(uiImage.color.a >= 0.9f)
 			{
 				if(content) content.SetActive(true);
 			}
