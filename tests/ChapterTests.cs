@@ -7,7 +7,7 @@ using static Scenes;
 public class ChapterTests : Game
 {
 	[Fact]
-	public void Job27_HudStartsPausesResumesRetriesLeavesAndEnds()
+	public void HudStartsPausesResumesRetriesLeavesAndEnds()
 	{
 		SidescrollControl p = Level(tap: false);
 		startButton hud = Get<startButton>("Canvas");
@@ -53,7 +53,7 @@ public class ChapterTests : Game
 	}
 
 	[Fact]
-	public void Job28_CoinsJarsAndRoofsCountOnceIntoTheHud()
+	public void CoinsJarsAndRoofsCountOnceIntoTheHud()
 	{
 		SidescrollControl p = Level();
 		hudManager hud = Hud();
@@ -90,7 +90,7 @@ public class ChapterTests : Game
 	}
 
 	[Fact]
-	public void Job29_TheBigKeyOpensADoorAndADoorWithoutAKeySendsThePlayerBack()
+	public void TheBigKeyOpensADoorAndADoorWithoutAKeySendsThePlayerBack()
 	{
 		SidescrollControl p = Level();
 		score count = Add<score>("score");
@@ -140,7 +140,7 @@ public class ChapterTests : Game
 		(Add<Animator>("famil"), Obj("retry", null, false), Obj("ui"), Obj("camTarget"), Obj("shadow"));
 
 	[Fact]
-	public void Job30_BabaeiPacesStopsWhenTappedAndEndsTheRunOnTouch()
+	public void BabaeiPacesStopsWhenTappedAndEndsTheRunOnTouch()
 	{
 		SidescrollControl p = Level();
 		GameObject enemy = Button("babaei", 4);
@@ -203,7 +203,7 @@ public class ChapterTests : Game
 	}
 
 	[Fact]
-	public void Job31_EndStarsFollowTheCoinTargetsAndTheTimer()
+	public void EndStarsFollowTheCoinTargetsAndTheTimer()
 	{
 		hudManager hud = Hud();
 		timer clock = Add<timer>("timer");
@@ -233,7 +233,7 @@ public class ChapterTests : Game
 	}
 
 	[Fact]
-	public void Job32_AjanLoadsTheNextSceneWhenItReachesGheysar()
+	public void AjanLoadsTheNextSceneWhenItReachesGheysar()
 	{
 		Host.AddScene("se3_l01", () => Obj("next"));
 		ajan walker = Add<ajan>("ajan");

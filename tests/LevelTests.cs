@@ -6,7 +6,7 @@ using static Scenes;
 public class LevelTests : Game
 {
 	[Fact]
-	public void Job11_ManagerSetsUpTheLevelSwordPowerCameraAndKills()
+	public void ManagerSetsUpTheLevelSwordPowerCameraAndKills()
 	{
 		PlayerPrefs.SetInt("power", 2);
 		PlayerPrefs.SetInt("currentSword", 2);
@@ -36,7 +36,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job12_MovingByKeysAndButtonsTurnsLeadsRunsSitsSlidesAndResets()
+	public void MovingByKeysAndButtonsTurnsLeadsRunsSitsSlidesAndResets()
 	{
 		PlayerPrefs.SetInt("power", 1);
 		SidescrollControl p = Level(sex: 1);
@@ -82,7 +82,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job14_AttackOpensAKillWindowAndTheSpellIsCastLater()
+	public void AttackOpensAKillWindowAndTheSpellIsCastLater()
 	{
 		SidescrollControl p = Level();
 		p.attackButtonEvent();
@@ -131,7 +131,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job15_EndlessLanesAndTheThirdPersonAndDirectionSwitches()
+	public void EndlessLanesAndTheThirdPersonAndDirectionSwitches()
 	{
 		SidescrollControl p = Level(12);
 		thirdP lanes = p.thirdPController;
@@ -180,7 +180,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job16_TheFirstTapStartsTheRunAndTutorsSlowAndStopIt()
+	public void TheFirstTapStartsTheRunAndTutorsSlowAndStopIt()
 	{
 		SidescrollControl p = Level(tap: false);
 		Host.Seconds(1);
@@ -211,7 +211,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job17_CanvasStartsPausesResumesRetriesAndLeaves()
+	public void CanvasStartsPausesResumesRetriesAndLeaves()
 	{
 		SidescrollControl p = Level();
 		canvasActions c = Get<canvasActions>("Canvas");
@@ -250,7 +250,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job18_OffersPayCoinsOnceAndAdsAndPurchasesGoThroughThePlugins()
+	public void OffersPayCoinsOnceAndAdsAndPurchasesGoThroughThePlugins()
 	{
 		PlayerPrefs.SetInt("coins", 250);
 		Level(tap: false);
@@ -297,7 +297,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job19_TheLockedSpellOpensTheMenuWhichUnlocksItFor100Coins()
+	public void TheLockedSpellOpensTheMenuWhichUnlocksItFor100Coins()
 	{
 		SidescrollControl p = Level();
 		canvasActions c = Get<canvasActions>("Canvas");
@@ -331,7 +331,7 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void Job20_DeathShowsTheSavePromptAndRevivalNeeds100Coins()
+	public void DeathShowsTheSavePromptAndRevivalNeeds100Coins()
 	{
 		SidescrollControl p = Level();
 		deathTrigger d = p.GetComponent<deathTrigger>();

@@ -15,14 +15,14 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job01_BootLoadsTheMainMenu()
+	public void BootLoadsTheMainMenu()
 	{
 		Load("start");
 		Assert.Equal("main", Scene);
 	}
 
 	[Fact]
-	public void Job02_MainMenuPlayPlaysTheSoundAndLoadsTheMap()
+	public void MainMenuPlayPlaysTheSoundAndLoadsTheMap()
 	{
 		Load("main");
 		Find("mainMenu").SendMessage("StartButton");
@@ -32,7 +32,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job03_CreditsShowAfterHalfASecondAndReturnHidesThem()
+	public void CreditsShowAfterHalfASecondAndReturnHidesThem()
 	{
 		Load("main");
 		Animator cam = Get<Animator>("Main Camera");
@@ -51,7 +51,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job04_EscapeSilencesTheFamilyPlaysOneExitSoundAndQuitsThreeSecondsLater()
+	public void EscapeSilencesTheFamilyPlaysOneExitSoundAndQuitsThreeSecondsLater()
 	{
 		Load("main");
 		exit quit = Get<exit>("exit");
@@ -64,7 +64,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job05_LinkOpensOnlyWhenTheClickLandsOnItsOwnCollider()
+	public void LinkOpensOnlyWhenTheClickLandsOnItsOwnCollider()
 	{
 		MainCamera("cam");
 		URLOpener link = Button("link", 3).AddComponent<URLOpener>();
@@ -77,7 +77,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job06_MusicPlaysOneTrackAndOutlivesTheLoads()
+	public void MusicPlaysOneTrackAndOutlivesTheLoads()
 	{
 		Load("main");
 		music m = Get<music>("+SFX");
@@ -106,7 +106,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job07_MenuEffectsTurnZoomFadeAndGrow()
+	public void MenuEffectsTurnZoomFadeAndGrow()
 	{
 		Transform turning = Add<mCamRot>("rot").transform;
 		Add<sky>("sky");
@@ -206,7 +206,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job08_ChapterMenuShowsTheChaptersAChaptersLevelsAndGoesBack()
+	public void ChapterMenuShowsTheChaptersAChaptersLevelsAndGoesBack()
 	{
 		(StartButton begin, back1Button back1, back2Button back2, chapter[] chapters, GameObject[] buttons) = ChapterMenu();
 		GameObject list = back1.chaptersButtons;
@@ -246,7 +246,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job08_BackPressedMidZoomReturnsTheChapterToItsStartSize()
+	public void BackPressedMidZoomReturnsTheChapterToItsStartSize()
 	{
 		(StartButton begin, _, back2Button back2, chapter[] chapters, _) = ChapterMenu();
 		begin.startButton();
@@ -258,7 +258,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job09_MapStartsAtTheNextLevelAndStepsWithinZeroToEleven()
+	public void MapStartsAtTheNextLevelAndStepsWithinZeroToEleven()
 	{
 		PlayerPrefs.SetInt("nextlevel", 3);
 		Load("map");
@@ -280,7 +280,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Job10_LevelButtonsShowMedalsUnlockAndLoadTheChosenLevel()
+	public void LevelButtonsShowMedalsUnlockAndLoadTheChosenLevel()
 	{
 		PlayerPrefs.SetInt("nextlevel", 5);
 		PlayerPrefs.SetInt("m10", 1);

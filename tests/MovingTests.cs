@@ -4,7 +4,7 @@ using Xunit;
 public class MovingTests : Game
 {
 	[Fact]
-	public void Job13_JumpLeavesTheGroundOnlyFromItAndGravityBringsThePlayerDown()
+	public void JumpLeavesTheGroundOnlyFromItAndGravityBringsThePlayerDown()
 	{
 		SidescrollControl player = Level();
 		Host.Frames(5);

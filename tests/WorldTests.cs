@@ -19,7 +19,7 @@ public class WorldTests : Game
 	}
 
 	[Fact]
-	public void Job21_EnemiesTakeHitsDieAndPayOrKillThePlayer()
+	public void EnemiesTakeHitsDieAndPayOrKillThePlayer()
 	{
 		SidescrollControl p = Level();
 		manager m = Get<manager>("manager");
@@ -121,7 +121,7 @@ public class WorldTests : Game
 	}
 
 	[Fact]
-	public void Job21_RunTriggersBringHiddenEnemiesOutOnce()
+	public void RunTriggersBringHiddenEnemiesOutOnce()
 	{
 		Level();
 		enemyH z = Zombie(0);
@@ -138,7 +138,7 @@ public class WorldTests : Game
 	}
 
 	[Fact]
-	public void Job22_EnemySpellIsCastOnContactAndFliesAtThePlayer()
+	public void EnemySpellIsCastOnContactAndFliesAtThePlayer()
 	{
 		Level();
 		GameObject spell = Obj("enemySpell", null, false);
@@ -162,7 +162,7 @@ public class WorldTests : Game
 	static T Hazard<T>(string name, float x = 0) where T : Component => Button(name, x).AddComponent<T>();
 
 	[Fact]
-	public void Job23_HazardsStartOnContactMoveAndKill()
+	public void HazardsStartOnContactMoveAndKill()
 	{
 		SidescrollControl p = Level();
 		arreMove saw = Hazard<arreMove>("saw");
@@ -232,7 +232,7 @@ public class WorldTests : Game
 	}
 
 	[Fact]
-	public void Job24_TerrainAndCameraTriggersActOnThePlayerAndTheCamera()
+	public void TerrainAndCameraTriggersActOnThePlayerAndTheCamera()
 	{
 		SidescrollControl p = Level();
 		Transform aim = Obj("camSmoothAim").transform;
@@ -322,7 +322,7 @@ public class WorldTests : Game
 	}
 
 	[Fact]
-	public void Job25_TheLevelEndAwardsMedalsTheTimeMedalAndOpensTheNextLevel()
+	public void TheLevelEndAwardsMedalsTheTimeMedalAndOpensTheNextLevel()
 	{
 		Finish(3, 1.9f);
 		endMenuBijan end = Get<endMenuBijan>("endMenu");
@@ -361,7 +361,7 @@ public class WorldTests : Game
 	}
 
 	[Fact]
-	public void Job26_TheEndlessResultsShowTheManagersKillsAndStars()
+	public void TheEndlessResultsShowTheManagersKillsAndStars()
 	{
 		SidescrollControl p = Level(12);
 		manager m = Get<manager>("manager");
