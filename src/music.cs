@@ -13,7 +13,7 @@ public class music : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Keeps this music object across scene loads, so the track does not restart.
-        UnityEngine.Application.DontDestroyOnLoad(this.gameObject.transform);
+        UnityEngine.Object.DontDestroyOnLoad(this.gameObject.transform);
         UnityEngine.Application.targetFrameRate = 60;
         if (!music.isPlaying) this.playMusic();
     }

@@ -26,6 +26,13 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) => Engine.destroys.Add((obj, Time.time + t));
 
+		public static void DontDestroyOnLoad(Object target)
+		{
+			Transform t = target is Component c ? c.transform : ((GameObject)target).transform;
+			while (t.parent != null) t = t.parent;
+			t.gameObject.kept = true;
+		}
+
 		internal virtual void DestroyNow() => destroyed = true;
 	}
 

@@ -86,12 +86,6 @@ namespace UnityEngine
 		public static void LoadLevel(int index) => SceneManager.Ask(index, "#" + index);
 		public static void OpenURL(string url) => Console.WriteLine("[Application] OpenURL " + url);
 		public static void Quit() => Console.WriteLine("[Application] Quit");
-		public static void DontDestroyOnLoad(Object target)
-		{
-			Transform t = target is Component c ? c.transform : ((GameObject)target).transform;
-			while (t.parent != null) t = t.parent;
-			t.gameObject.kept = true;
-		}
 	}
 
 	public static class PlayerPrefs
