@@ -67,8 +67,8 @@ public class deathTrigger : MonoBehaviour
         pauseButt.SetActive(false);
         controller.enabled = false;
         animator.CrossFade("die2", 0);
-        var newBlood2 = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
-        newBlood2.SetActive(true);
+        var newBlood = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
+        newBlood.SetActive(true);
         GetComponent<BoxCollider>().isTrigger = false;
         GetComponent<Rigidbody>().useGravity = true;
         yield return new WaitForSeconds(2);
@@ -114,8 +114,8 @@ public class deathTrigger : MonoBehaviour
             pauseButt.SetActive(false);
             controller.enabled = false;
             animator.CrossFade("die2", 0);
-            var newBlood2 = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
-            newBlood2.SetActive(true);
+            var newBlood = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
+            newBlood.SetActive(true);
             GetComponent<BoxCollider>().isTrigger = false;
             GetComponent<Rigidbody>().useGravity = true;
             yield return new WaitForSeconds(2);
@@ -157,8 +157,8 @@ public class deathTrigger : MonoBehaviour
             pauseButt.SetActive(false);
             controller.enabled = false;
             animator.CrossFade("die2", 0);
-            var newBlood2 = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
-            newBlood2.SetActive(true);
+            var newBlood = (GameObject) Instantiate(blood, blood.transform.position, blood.transform.rotation);
+            newBlood.SetActive(true);
             GetComponent<BoxCollider>().isTrigger = false;
             GetComponent<Rigidbody>().useGravity = true;
             yield return new WaitForSeconds(2);

@@ -325,7 +325,7 @@ move = false;
 /// </summary>
 public IEnumerator GetPoint()
 {
-//instiqte point and wait
+//instantiate point and wait
 Instantiate(pointEffect,transform.position + new Vector3(Random.value*2,0,0),Quaternion.identity);
 yield return new WaitForSeconds(Random.value/3);
 Instantiate(pointEffect, transform.position + new Vector3(Random.value*2,0,0), Quaternion.identity);

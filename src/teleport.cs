@@ -7,7 +7,7 @@ public class teleport : MonoBehaviour
 {
 	public Transform exitPos; 
 
-	Transform playerPos;
+	Transform playerTransform;
 
 	SidescrollControl controller;
 
@@ -25,7 +25,7 @@ public class teleport : MonoBehaviour
 	{
 		doTeleport = false; 
 
-		playerPos = GameObject.Find("Player").GetComponent(typeof(Transform)) as Transform;
+		playerTransform = GameObject.Find("Player").GetComponent(typeof(Transform)) as Transform;
 		controller = GameObject.Find("Player").GetComponent("SidescrollControl") as SidescrollControl;
 		gheysarMesh = GameObject.Find("gheysar2").GetComponent(typeof(MeshRenderer)) as MeshRenderer;
 
@@ -40,8 +40,8 @@ public class teleport : MonoBehaviour
 		{
 			// Step size from the entry offset, e.g. an offset of 30 with count 60 gives 0.5 per
 			// frame. A count of zero divides by zero.
-			dx = (exitPos.position.x - playerPos.position.x) / count;
-			dy = (exitPos.position.y - playerPos.position.y) / count;
+			dx = (exitPos.position.x - playerTransform.position.x) / count;
+			dy = (exitPos.position.y - playerTransform.position.y) / count;
 
 			controller.isTeleport = true;
 			controller.speed = 0;
@@ -53,7 +53,7 @@ public class teleport : MonoBehaviour
 			gheysarMesh.enabled = false;
 
 			// The player is pushed to local z 40 for the trip and set back to 9.34 at the end.
-			playerPos.localPosition = new Vector3(playerPos.localPosition.x, playerPos.localPosition.y, 40);
+			playerTransform.localPosition = new Vector3(playerTransform.localPosition.x, playerTransform.localPosition.y, 40);
 		}
 	}
 
@@ -63,8 +63,8 @@ public class teleport : MonoBehaviour
 		{
 			if(count > 0)
 			{
-				playerPos.position = new Vector3(playerPos.position.x + dx, playerPos.position.y, playerPos.position.z);
-				playerPos.position = new Vector3(playerPos.position.x, playerPos.position.y + dy, playerPos.position.z);
+				playerTransform.position = new Vector3(playerTransform.position.x + dx, playerTransform.position.y, playerTransform.position.z);
+				playerTransform.position = new Vector3(playerTransform.position.x, playerTransform.position.y + dy, playerTransform.position.z);
 				// Upward velocity is held each step, presumably to offset the controller's gravity
 				// during transit.
 				controller.velocity.y = 9.8f;
@@ -79,7 +79,7 @@ public class teleport : MonoBehaviour
 
 			doTeleport = false;
 			gheysarMesh.enabled = true;
-			playerPos.localPosition = new Vector3(playerPos.localPosition.x, playerPos.localPosition.y, 9.34f);
+			playerTransform.localPosition = new Vector3(playerTransform.localPosition.x, playerTransform.localPosition.y, 9.34f);
 			count = startCount;
 		}
 	}
